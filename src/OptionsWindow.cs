@@ -3,8 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Syvania.GameRules;
-using Syvania.Common.FB;
-using Syvania.Common.Audio;
 using Syvania.Common.Models;
 using BelveTo.UI;
 

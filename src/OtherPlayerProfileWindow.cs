@@ -233,6 +233,11 @@ public class OtherPlayerProfileWindow : WindowBase, IPlayerProfileWindow
         }
     }
 
+    public void OpenSendMessage(PlayerProfile otherProfile)
+    {
+        sendMessageWindow.Open(new SendMessagePresenter(sendMessageWindow, otherProfile));
+    }
+
     /// <summary>
     /// Only Ok sends the like. Cancel does nothing.
     /// </summary>

@@ -37,8 +37,11 @@ namespace Syvania.Common.Presenters {
 		#region Constructors
 		
 
-		public RankingTablePresenter()
+		public RankingTablePresenter(RankingTableWindow view, string statisticName)
 		{
+			this.rankingTableView = view;
+			this.statisticName = statisticName;
+			UpdateTable();
 		}
 		#endregion
 
@@ -58,7 +61,7 @@ namespace Syvania.Common.Presenters {
 			// MaxResultsCount 1 asks only for the single entry at the given player's position.
 			var leadersRequest = new GetLeaderboardAroundPlayerRequest
 			{
-				PlayFabId = "PLAYFAB_PLAYER_ID",
+				PlayFabId = Syvania.Common.Backend.BackendAPI.UserId,
 				StatisticName = this.statisticName,
 				MaxResultsCount = 1,
 			};
@@ -88,10 +91,9 @@ namespace Syvania.Common.Presenters {
 			
 			PlayFabClientAPI.GetLeaderboard(leadersRequestTop10, result =>
 			{
-				foreach (var item in result.Leaderboard)
-				{
-
-				}
+				leaderBoardCache = result.Leaderboard;
+				rankingTableView.SetEntries(result.Leaderboard);
+				OnLeaderBoardChanged();
 
 			},
 			error =>

@@ -184,7 +184,7 @@ namespace Syvania.Common.UI
             sb.Append(model.NeedCleanBuracoToEndGame ? Localization.Translate(L10nKeys.play_now_clean_run_to_end_on) : Localization.Translate(L10nKeys.play_now_clean_run_to_end_off));
             sb.Append(Environment.NewLine);
 
-            sb.Append(model.ThreeOfAKindAllowed ? Localization.Translate(L10nKeys.play_now_three_of_kind_on) : Localization.Translate(L10nKeys.play_now_clean_run_to_end_off));
+            sb.Append(model.ThreeOfAKindAllowed ? Localization.Translate(L10nKeys.play_now_three_of_kind_on) : Localization.Translate(L10nKeys.play_now_three_of_kind_off));
             sb.Append(Environment.NewLine);
 
             sb.Append(model.JokersInTheDeck ? Localization.Translate(L10nKeys.play_now_jockers_allowed) : Localization.Translate(L10nKeys.play_now_jockers_not_allowed));

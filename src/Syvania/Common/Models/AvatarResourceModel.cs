@@ -1,0 +1,8 @@
+namespace Syvania.Common.Models
+{
+	// An entry of AvatarDB's list.
+	[System.Serializable]
+	public class AvatarResourceModel
+	{
+	}
+}

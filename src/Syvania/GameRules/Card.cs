@@ -1,0 +1,22 @@
+namespace Syvania.GameRules
+{
+	public class Card
+	{
+		public int Id;
+		public CardSuit Suit;
+		public CardRank Rank;
+
+		/// <summary>
+		/// "5 of Hearts", "Queen of Spades", "Joker".
+		/// </summary>
+		public override string ToString()
+		{
+			if (Suit == CardSuit.Joker)
+			{
+				return "Joker";
+			}
+			var rank = Rank >= CardRank.Two && Rank <= CardRank.Ten ? ((int)Rank).ToString() : Rank.ToString();
+			return rank + " of " + Suit;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Syvania.GameRules
+{
+	public class Hand
+	{
+		public List<Card> Cards = new List<Card>();
+	}
+}

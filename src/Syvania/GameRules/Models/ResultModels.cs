@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+
+namespace Syvania.GameRules.Models
+{
+	/// <summary>
+	/// A team's score while a round goes on: its runs' points and the match score before the round.
+	/// </summary>
+	public class TableResult
+	{
+		public int TeamId;
+		public int Points;
+		public int MatchPoints;
+
+		public override string ToString()
+		{
+			return Points + " (" + (MatchPoints + Points) + ")";
+		}
+	}
+
+	public class TeamRoundResult
+	{
+		public int TeamId;
+		public int RunPoints;
+		public int BuracoPoints;
+		public int ClosingPoints;
+		public int PotPoints;
+		public int HandPoints;
+		public int RoundPoints;
+		public int TotalPoints;
+
+		public override string ToString()
+		{
+			return string.Format("runs {0}, buracos {1}, closing {2}, pot {3}, hand {4}: round {5}, total {6}",
+				RunPoints, BuracoPoints, ClosingPoints, PotPoints, HandPoints, RoundPoints, TotalPoints);
+		}
+	}
+
+	public class RoundResultModel
+	{
+		public List<TeamRoundResult> TeamRoundResults = new List<TeamRoundResult>();
+	}
+
+	public class PlayerMatchResult
+	{
+		public int PlayerId;
+		public MatchResultCode Result;
+	}
+
+	public class MatchResultModel
+	{
+		public List<TeamRoundResult> TeamRoundResults = new List<TeamRoundResult>();
+		public List<PlayerMatchResult> PlayerMatchResults = new List<PlayerMatchResult>();
+	}
+
+	/// <summary>
+	/// Each player's result when a match stops before its end.
+	/// </summary>
+	public class MatchResults
+	{
+		public List<PlayerMatchResult> PlayerMatchResults = new List<PlayerMatchResult>();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Syvania.GameRules
+{
+	public class Seat
+	{
+		public SeatId Id;
+	}
+}

@@ -1,0 +1,40 @@
+using PlayFab.Json;
+using Syvania.GameRules;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class OfflineMatchTests
+{
+	[Fact]
+	public void MatchAgainstComputerPlaysToItsEnd()
+	{
+		Engine.Reset();
+		Scenes.RegisterAll();
+		MatchApplication.Seed = 3;
+		PlayerPrefs.SetString("matchOptions", JsonWrapper.SerializeObject(new MatchOptions { Difficulty = 1, NumberOfPlayers = 4, PointsToWin = 0 }));
+		SceneManager.LoadScene("Match");
+		Engine.Frame();
+		var app = Object.FindObjectOfType<MatchApplication>();
+		var game = app.Game;
+		for (var i = 0; i < 2000 && Engine.Find("MatchResultWindow") == null; i++)
+		{
+			Engine.Wait(0.5f);
+			if (game.Players.Current != 0) continue;
+			// The local player: draw (keeping a first card), then select a card and click the pile.
+			Engine.Click("Stock");
+			Engine.Wait(1);
+			Engine.Click("KeepCard");
+			Engine.Wait(1);
+			if (app.gameClient.PlayerHandView.GetSelectedCards().Count == 0)
+			{
+				Engine.Click("Card " + game.Hands[0].Cards[0].Id);
+			}
+			Engine.Click("Pile");
+		}
+		Assert.NotEqual("", Engine.Find("Result").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(Engine.Click("BackToMenu"));
+		Engine.Frame();
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+	}
+}
