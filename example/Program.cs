@@ -34,7 +34,7 @@ public static class Program
 		{
 			case "click": if (!Engine.Click(arg)) Console.WriteLine("nothing to click: " + arg); break;
 			case "type": if (!Engine.Type(a[0], a.Length > 1 ? a[1] : "")) Console.WriteLine("no input field: " + a[0]); break;
-			case "wait": Engine.Wait(F(arg)); return;
+			case "wait": for (float t = 0; t < F(arg); t += 1f / 30) { Engine.Frame(); System.Threading.Thread.Sleep(3); } return; // network replies arrive in real time
 			case "show": Console.Write(Engine.Show()); return;
 			case "scene": SceneManager.LoadScene(arg); break;
 			case "touch": Engine.Touch(new Vector2(F(a[0]), F(a[1]))); break;

@@ -10,26 +10,18 @@ using Syvania.GameRules.GameTypes;
 using Syvania.GameRules.Models;
 using UnityEngine;
 
-/// <summary>
-/// The Match scene's start: an offline match of the local player against computer players, with the
-/// options PlayAgainstComputerWindow stored. Each dispatch waits in a queue and reaches GameClient
-/// and the computer players once the table's animation of the one before has ended.
-/// </summary>
+// The Match scene's start: the local player against computer players, with the options that
+// PlayAgainstComputerWindow stored. Dispatches wait in a queue and reach GameClient and the computer
+// players once the table has animated the one before.
 public class MatchApplication : MonoBehaviour, IGameApplication
 {
 	public GameClient gameClient;
 
-	/// <summary>
-	/// When set (tests), the game shuffles from this seed.
-	/// </summary>
-	public static int? Seed;
+	public static int? Seed; // tests
 
 	public Game Game { get; private set; }
 
 	private const int LocalPlayerId = 0;
-
-	// GameClient shows the round window for 10 s.
-	private const float RoundResultInterval = 10f;
 
 	private readonly Queue<KeyValuePair<Action, float>> queue = new Queue<KeyValuePair<Action, float>>();
 
@@ -39,14 +31,13 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 	{
 		var options = JsonWrapper.DeserializeObject<MatchOptions>(PlayerPrefs.GetString("matchOptions"));
 		var gameType = new GameTypeFactory().GetGameTypeModel(options.GameType);
-		var count = options.NumberOfPlayers == 4 ? 4 : 2;
-		Debug.Log("MatchApplication: " + gameType.Name + ", " + count + " players, to " + options.PointsToWin);
+		Debug.Log("MatchApplication: " + gameType.Name + ", " + options.NumberOfPlayers + " players, to " + options.PointsToWin);
 
 		// Seats go round the table, so at four the partners sit across.
-		var players = Enumerable.Range(0, count).Select(i => new MatchPlayer
+		var players = Enumerable.Range(0, options.NumberOfPlayers == 4 ? 4 : 2).Select(i => new MatchPlayer
 		{
 			Id = i,
-			UserId = i == LocalPlayerId ? "local" : "computer" + i,
+			UserId = "player" + i,
 			NickName = i == LocalPlayerId ? "You" : "Computer " + i,
 			TeamId = i % 2,
 			IsBot = i != LocalPlayerId
@@ -71,14 +62,11 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 		while (true)
 		{
 			if (queue.Count == 0)
-			{
 				yield return null;
-				continue;
-			}
-			var item = queue.Dequeue();
-			item.Key();
-			if (item.Value > 0)
+			else
 			{
+				var item = queue.Dequeue();
+				item.Key();
 				yield return new WaitForSeconds(item.Value);
 			}
 		}
@@ -89,36 +77,34 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 		queue.Enqueue(new KeyValuePair<Action, float>(() => controllers.ForEach(action), delay));
 	}
 
-	public void ActivateFirst_Dispatch(int playerId) { Send(c => c.ActivateFirst(playerId)); }
-	public void Activate_Dispatch(int playerId) { Send(c => c.Activate(playerId)); }
-	public void SetupMatch_Dispatch(MatchStartInfo msInfo) { Send(c => c.SetupMatch(msInfo), 0); }
+	private static List<int> Ids(Run run) => run.Cards.Select(c => c.Id).ToList();
 
-	// The deal: half a second, 0.2 s a card to each player, 0.1 s a pot card, with a margin.
+	// Delays: a second a player for the dealer draw; the deal takes half a second, 0.2 s a card to
+	// each player and 0.1 s a pot card (with a margin); GameClient shows the round window 10 s.
+	public void SetupMatch_Dispatch(MatchStartInfo info) { Send(c => c.SetupMatch(info), 0); }
+	public void DrawDealer_Dispatch(List<Card> cards, Dictionary<int, Card> drawn) { Send(c => c.DrawDealer(cards, drawn), drawn.Count + 0.5f); }
 	public void SetupRound_Dispatch(RoundStartInfo info) { Send(c => c.SetupRound(info), 1f + info.CardsNumber * info.DistributionOrder.Count * 0.21f + 22 * 0.11f); }
-
-	public void GameFullInfo_Dispatch(GameFullInfo gameFullInfo) { gameClient.SetupFromGameFullInfo(gameFullInfo); }
-	public void TakeFromPile_Dispatch(int playerId, List<Card> list) { Send(c => c.TakeFromPile(playerId, list)); }
-	public void TakeFromStock_Dispatch(int playerId, Card card) { Send(c => c.TakeFromStock(playerId, card.Id)); }
-	public void Take0FromStock_Dispatch(int playerId, Card card) { Send(c => c.Take0FromStock(playerId, card.Id)); }
-	public void MovePotToStock_Dispatch(int potId) { Send(c => c.MovePotToStock(potId)); }
-	public void CancelRuns_Dispatch(int playerId, List<int> runs) { Send(c => c.CancelRuns(playerId, runs)); }
-	public void CreateRun_Dispatch(int playerId, Run run) { var ids = Ids(run); Send(c => c.CreateRun(playerId, run.Id, ids)); }
-	public void CreateRunFromPile_Dispatch(int playerId, Run run) { var ids = Ids(run); Send(c => c.CreateRunFromPile(playerId, run.Id, ids)); }
-	public void UpdateRun_Dispatch(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCards, bool isClean) { Send(c => c.UpdateRun(playerId, runId, selectedCardIds, sortedCards, isClean)); }
-	public void UpdateRunFromPile_Dispatch(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCards, bool isClean) { Send(c => c.UpdateRunFromPile(playerId, runId, selectedCardIds, sortedCards, isClean)); }
-	public void DiscardCard_Dispatch(int playerId, int cardId) { Send(c => c.DiscardCard(playerId, cardId)); }
-	public void TakePot_Dispatch(int playerId, int potId) { Send(c => c.TakePot(playerId, potId)); }
-	public void RoundResults_Dispatch(RoundResultModel model) { Send(c => c.RoundResults(model), RoundResultInterval + 0.5f); }
-
-	/// <summary>
-	/// The match window's button leads back to the menu.
-	/// </summary>
+	public void RoundResults_Dispatch(RoundResultModel model) { Send(c => c.RoundResults(model), 10.5f); }
 	public void MatchEnd_Dispatch(MatchResultModel model) { Send(c => c.MatchEnd(model), 0); }
+	public void UpdateScore_Dispatch(TableResult result) { Send(c => c.UpdateScore(result), 0); }
+	public void ActivateFirst_Dispatch(int p) { Send(c => c.ActivateFirst(p)); }
+	public void Activate_Dispatch(int p) { Send(c => c.Activate(p)); }
+	public void TakeFromPile_Dispatch(int p, List<Card> list) { Send(c => c.TakeFromPile(p, list)); }
+	public void TakeFromStock_Dispatch(int p, Card card) { Send(c => c.TakeFromStock(p, card.Id)); }
+	public void Take0FromStock_Dispatch(int p, Card card) { Send(c => c.Take0FromStock(p, card.Id)); }
+	public void Decision0Response_Dispatch(int p, Card card, bool thrown) { Send(c => c.Decision0Response(p, card.Id, thrown)); }
+	public void MovePotToStock_Dispatch(int id) { Send(c => c.MovePotToStock(id)); }
+	public void TakePot_Dispatch(int p, int id) { Send(c => c.TakePot(p, id)); }
+	public void CancelRuns_Dispatch(int p, List<int> runs) { Send(c => c.CancelRuns(p, runs)); }
+	public void CreateRun_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRun(p, run.Id, ids)); }
+	public void CreateRunFromPile_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRunFromPile(p, run.Id, ids)); }
+	public void UpdateRun_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) { Send(c => c.UpdateRun(p, run, cards, sorted, clean)); }
+	public void UpdateRunFromPile_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) { Send(c => c.UpdateRunFromPile(p, run, cards, sorted, clean)); }
+	public void DiscardCard_Dispatch(int p, int id) { Send(c => c.DiscardCard(p, id)); }
+	public void GameFullInfo_Dispatch(GameFullInfo gameFullInfo) { gameClient.SetupFromGameFullInfo(gameFullInfo); }
 
-	public void DrawDealer_Dispatch(List<Card> cards, Dictionary<int, Card> playersCards) { Send(c => c.DrawDealer(cards, playersCards), playersCards.Count + 0.5f); }
-	public void UpdateScore_Dispatch(TableResult tableResult) { Send(c => c.UpdateScore(tableResult), 0); }
-	public void Decision0Response_Dispatch(int senderId, Card card, bool throwCard) { Send(c => c.Decision0Response(senderId, card.Id, throwCard)); }
-
+	// The game's answer to ExitRequest: back to the menu. (At the match's end the match window's button
+	// leads there.)
 	public void PlayerDisconnectResult_Dispatch(MatchResults result)
 	{
 		queue.Clear();
@@ -128,13 +114,6 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 	public void SendMessageToPlayer(int playerId, string message)
 	{
 		if (playerId == LocalPlayerId)
-		{
-			gameClient.TakeMessage(message);
-		}
-	}
-
-	private static List<int> Ids(Run run)
-	{
-		return run.Cards.Select(c => c.Id).ToList();
+			gameClient.TakeMessage(message); // refusals show at once
 	}
 }

@@ -2,6 +2,8 @@ using PlayFab.Json;
 using Syvania.GameRules;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Utils;
 using Xunit;
 
 public class OfflineMatchTests
@@ -17,10 +19,18 @@ public class OfflineMatchTests
 		Engine.Frame();
 		var app = Object.FindObjectOfType<MatchApplication>();
 		var game = app.Game;
+		var refused = false;
 		for (var i = 0; i < 2000 && Engine.Find("MatchResultWindow") == null; i++)
 		{
 			Engine.Wait(0.5f);
 			if (game.Players.Current != 0) continue;
+			if (!refused)
+			{
+				// A discard before drawing is refused at the table.
+				game.DiscardRequest(0, game.Hands[0].Cards[0].Id);
+				Assert.Equal(Localization.Translate(L10nKeys.you_should_take_card), Engine.Find("Message").GetComponentInChildren<Text>().text);
+				refused = true;
+			}
 			// The local player: draw (keeping a first card), then select a card and click the pile.
 			Engine.Click("Stock");
 			Engine.Wait(1);
@@ -32,7 +42,7 @@ public class OfflineMatchTests
 			}
 			Engine.Click("Pile");
 		}
-		Assert.NotEqual("", Engine.Find("Result").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.NotEqual("", Engine.Find("Result").GetComponent<Text>().text);
 		Assert.True(Engine.Click("BackToMenu"));
 		Engine.Frame();
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);

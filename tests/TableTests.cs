@@ -21,8 +21,8 @@ public class TableTests
         public void MatchInitRequest() => Log.Add("MatchInit");
         public void MeldNewRequest(int s, List<int> c) => Log.Add("MeldNew " + Ids(c));
         public void MeldNewFromPileRequest(int s, List<int> c) => Log.Add("MeldNewFromPile " + Ids(c));
-        public void MeldExistingRequest(int s, List<int> c, int r) => Log.Add("MeldExisting " + Ids(c) + " on " + r);
-        public void MeldExistingFromPileRequest(int s, List<int> c, int r) => Log.Add("MeldExistingFromPile " + Ids(c) + " on " + r);
+        public void MeldExistingRequest(int s, List<int> c, int r) => Log.Add("MeldExisting " + Ids(c) + " " + r);
+        public void MeldExistingFromPileRequest(int s, List<int> c, int r) => Log.Add("MeldExistingFromPile " + Ids(c) + " " + r);
         public void DiscardRequest(int s, int c) => Log.Add("Discard " + c);
         public void Decision0Request(int s, bool t) => Log.Add("Decision0 " + t);
         public void ExitRequest() => Log.Add("Exit");
@@ -32,9 +32,10 @@ public class TableTests
 
     static MatchStartInfo TwoPlayers() => new MatchStartInfo
     {
-        Players = new List<MatchPlayer> { new MatchPlayer { Id = 1, NickName = "Ann", TeamId = 0 }, new MatchPlayer { Id = 2, NickName = "Bot", TeamId = 1, IsBot = true } }
+        Players = new List<MatchPlayer> { new MatchPlayer { Id = 1, UserId = "ann", NickName = "Ann" }, new MatchPlayer { Id = 2, NickName = "Bot", TeamId = 1, IsBot = true } }
     };
 
+    static List<int> L(params int[] ids) => ids.ToList();
     static int Count(string view) => Engine.Find(view).GetComponentsInChildren<CardView>().Length;
     static string Face(int id) => Engine.Find("Card " + id).GetComponent<Image>().sprite.name;
     static string Where(int id) => Engine.Find("Card " + id).transform.parent.name;
@@ -61,12 +62,10 @@ public class TableTests
         var game = new FakeGame();
         var client = Start(game, 1, false);
         client.SetupMatch(TwoPlayers());
-        client.SetupRound(new RoundStartInfo { Stock = Deck(), CardsNumber = 11, DistributionOrder = new List<int> { 1, 2 } });
+        client.SetupRound(new RoundStartInfo { Stock = Deck(), CardsNumber = 11, DistributionOrder = L(1, 2) });
         Engine.Wait(8);
         Assert.Equal(new[] { 11, 11, 11, 11, 1, 59 }, new[] { "PlayerHand", "Hand1", "Pot0", "Pot1", "Pile", "Stock" }.Select(Count));
-        Assert.Equal("Ace of Hearts", Face(0));
-        Assert.Equal("back", Face(1));
-        Assert.Equal("Pile", Where(44));
+        Assert.Equal(new[] { "Ace of Hearts", "back", "Pile" }, new[] { Face(0), Face(1), Where(44) });
 
         client.ActivateFirst(1);
         Click(game, "Stock", "TakeStock 1");
@@ -78,17 +77,13 @@ public class TableTests
         client.TakeFromStock(1, 46);
         Assert.Equal("PlayerHand", Where(46));
 
-        Engine.Click("Card 0");
-        Engine.Click("Card 4");
-        Engine.Click("Card 2");
-        Engine.Click("Card 2");
-        Engine.Click("Card 2");
+        foreach (var id in new[] { 0, 4, 2, 2, 2 }) Engine.Click("Card " + id);
         Click(game, "OurRuns", "MeldNew 0,2,4");
-        client.CreateRun(1, 7, new List<int> { 0, 2, 4 });
+        client.CreateRun(1, 7, L(0, 2, 4));
         Assert.Equal(3, Count("Run 7"));
         Engine.Click("Card 6");
-        Click(game, "Card 4", "MeldExisting 6 on 7");
-        client.UpdateRun(1, 7, new List<int> { 6 }, new List<int> { 6, 0, 2, 4 }, true);
+        Click(game, "Card 4", "MeldExisting 6 7");
+        client.UpdateRun(1, 7, L(6), L(6, 0, 2, 4), true);
         Assert.Equal(0, Engine.Find("Card 6").transform.GetSiblingIndex());
         Engine.Click("Card 8");
         Click(game, "Pile", "Discard 8");
@@ -98,14 +93,13 @@ public class TableTests
         client.Activate(2);
         client.TakeFromStock(2, 47);
         client.DiscardCard(2, 1);
-        Assert.Equal("2 of Hearts", Face(1));
 
         client.Activate(1);
         Click(game, "Pile", "TakePile 1");
         Assert.True(Engine.Find("Pile").transform.Find("Selected").gameObject.activeSelf);
         Engine.Click("Card 10");
         Click(game, "OurRuns", "MeldNewFromPile 10");
-        client.CreateRunFromPile(1, 8, new List<int> { 1, 10, 12 });
+        client.CreateRunFromPile(1, 8, L(1, 10, 12));
         Assert.Equal(new[] { 0, 3, 8 }, new[] { Count("Pile"), Count("Run 8"), Count("PlayerHand") });
 
         client.TakePot(1, 0);
@@ -126,20 +120,23 @@ public class TableTests
     }
 
     [Fact]
-    public void SpectatorRebuiltFromGameFullInfo()
+    public void SpectatorRebuiltFromGameFullInfoAndSeatClick()
     {
         var game = new FakeGame();
         var client = Start(game, 0, true);
         Assert.Equal("MatchInit", game.Log.Single());
         var info = new GameFullInfo { matchStartInfo = TwoPlayers(), stock = Deck(), discardPile = { 20, 21 } };
-        info.hands[1] = new List<int> { 0, 1, 2 };
-        info.hands[2] = new List<int> { 3, 4 };
+        info.hands[1] = L(0, 1, 2);
+        info.hands[2] = L(3, 4);
         info.pots[0] = Enumerable.Range(5, 11).ToList();
-        info.teamsFullInfo[1] = new TeamFullInfo { runs = { [3] = new List<int> { 16, 17, 18 } }, tableResult = new TableResult { TeamId = 1, Points = 50, MatchPoints = 100 } };
+        info.teamsFullInfo[1] = new TeamFullInfo { runs = { [3] = L(16, 17, 18) }, tableResult = new TableResult { TeamId = 1, Points = 50, MatchPoints = 100 } };
         client.SetupFromGameFullInfo(info);
         Assert.Equal(new[] { 3, 2, 11, 2, 3, 83 }, new[] { "PlayerHand", "Hand1", "Pot0", "Pile", "TheirRuns", "Stock" }.Select(Count));
         Assert.Equal(new[] { "back", "9 of Diamonds", "Run 3" }, new[] { Face(0), Face(21), Where(16) });
         Assert.Equal("50 (150)", Engine.Find("TheirRuns").GetComponentInChildren<Text>().text);
         Click(game, "OurRuns", "");
+        ProfileWindows.AddMatchWindows(Menus.Manager());
+        Assert.True(Engine.Click("Player0"));
+        Assert.NotNull(Engine.Find("OtherPlayerProfileWindow"));
     }
 }

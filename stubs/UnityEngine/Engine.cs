@@ -35,7 +35,7 @@ namespace UnityEngine
 			foreach (var a in run) Guard(a);
 			Input.touches = touches.ToArray(); touches.Clear();
 			Input.keys = keys.ToArray(); keys.Clear();
-			foreach (var b in On()) if (!b.started) { b.started = true; b.Call("Start"); }
+			foreach (var b in On()) if (!b.started && b.on) { b.started = true; b.Call("Start"); }
 			foreach (var b in On()) if (b.started && b.on) b.Call("Update");
 			foreach (var c in routines.ToArray()) if (c.Ready) c.Step();
 			routines.RemoveAll(c => c.done);

@@ -60,6 +60,9 @@ namespace Scripts.UI
             return PopCardsByIds(cardIds);
         }
 
+        /// <summary>
+        /// Clears the hand and its first-card slot (the same at a round's start or not).
+        /// </summary>
         public void ResetView(bool roundStart)
         {
             if (firstCard != null)

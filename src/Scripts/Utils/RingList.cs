@@ -1,15 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Scripts.Utils
 {
-	/// <summary>
-	/// Player ids in seat order with the one whose turn it is; Next wraps around.
-	/// </summary>
+	// Player ids in seat order with the one whose turn it is; Next wraps around.
 	public class RingList : List<int>
 	{
 		public int Index;
 
-		public int Current { get { return this[Index]; } }
+		public int Current => this[Index];
 
 		public int Next()
 		{
@@ -17,17 +16,7 @@ namespace Scripts.Utils
 			return Current;
 		}
 
-		/// <summary>
-		/// All ids, starting from the current one.
-		/// </summary>
-		public List<int> FromCurrent()
-		{
-			var list = new List<int>();
-			for (var i = 0; i < Count; ++i)
-			{
-				list.Add(this[(Index + i) % Count]);
-			}
-			return list;
-		}
+		// All ids, starting from the current one.
+		public List<int> FromCurrent() => this.Skip(Index).Concat(this.Take(Index)).ToList();
 	}
 }

@@ -6,9 +6,7 @@ namespace Syvania.GameRules
 		public CardSuit Suit;
 		public CardRank Rank;
 
-		/// <summary>
-		/// "5 of Hearts", "Queen of Spades", "Joker".
-		/// </summary>
+		// "5 of Hearts", "Queen of Spades", "Joker".
 		public override string ToString()
 		{
 			if (Suit == CardSuit.Joker)

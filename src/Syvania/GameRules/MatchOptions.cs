@@ -1,8 +1,6 @@
 namespace Syvania.GameRules
 {
-	/// <summary>
-	/// The match's choices; PointsToWin 0 plays one round. TurnTime is a TurnTimeOption value, -1 for none.
-	/// </summary>
+	// The match's choices; PointsToWin 0 plays one round. TurnTime is a TurnTimeOption value, -1 for none.
 	public class MatchOptions
 	{
 		public bool RuleSuper;

@@ -4,9 +4,7 @@ using Syvania.GameRules.GameTypes;
 
 namespace Syvania.GameRules
 {
-	/// <summary>
-	/// Which runs are valid for a game type, their RunType and the points.
-	/// </summary>
+	// Which runs are valid for a game type, their RunType and the points.
 	public class Rules
 	{
 		private readonly GameTypeModel type;
@@ -16,44 +14,18 @@ namespace Syvania.GameRules
 			this.type = type;
 		}
 
-		public static bool IsWild(Card c)
-		{
-			return c.Suit == CardSuit.Joker || c.Rank == CardRank.Two;
-		}
+		public static bool IsWild(Card c) => c.Suit == CardSuit.Joker || c.Rank == CardRank.Two;
 
-		public static int Points(Card c)
-		{
-			if (c.Suit == CardSuit.Joker) return 30;
-			if (c.Rank == CardRank.Two) return 20;
-			if (c.Rank == CardRank.Ace) return 15;
-			return c.Rank >= CardRank.Eight ? 10 : 5;
-		}
+		// Joker 30, two 20, ace 15, eight to king 10, three to seven 5.
+		public static int Points(Card c) => c.Suit == CardSuit.Joker ? 30 : c.Rank == CardRank.Two ? 20 : c.Rank == CardRank.Ace ? 15 : c.Rank >= CardRank.Eight ? 10 : 5;
 
-		public static bool IsBuraco(RunType t, bool clean)
-		{
-			return t == RunType.Clean || t == RunType.Run500 || t == RunType.Run1000 || (!clean && t == RunType.Dirty);
-		}
+		public static bool IsBuraco(RunType t, bool clean) => t == RunType.Clean || t == RunType.Run500 || t == RunType.Run1000 || (!clean && t == RunType.Dirty);
 
-		public static int Bonus(RunType t)
-		{
-			switch (t)
-			{
-				case RunType.Clean: return 200;
-				case RunType.Dirty: return 100;
-				case RunType.Run500: return 500;
-				case RunType.Run1000: return 1000;
-				default: return 0;
-			}
-		}
+		public static int Bonus(RunType t) => t == RunType.Clean ? 200 : t == RunType.Dirty ? 100 : t == RunType.Run500 ? 500 : t == RunType.Run1000 ? 1000 : 0;
 
-		public static int Points(Run run)
-		{
-			return run.Cards.Sum(c => Points(c)) + Bonus(run.Type);
-		}
+		public static int Points(Run run) => run.Cards.Sum(Points) + Bonus(run.Type);
 
-		/// <summary>
-		/// The cards sorted as a run, or null when they make none (error tells why where a key says it).
-		/// </summary>
+		// The cards sorted as a run, or null when they make none (error tells why where a key says it).
 		public List<Card> Check(List<Card> cards, out RunType runType, out bool clean, out L10nKeys? error)
 		{
 			runType = RunType.None;
@@ -101,9 +73,7 @@ namespace Syvania.GameRules
 			return sorted;
 		}
 
-		/// <summary>
-		/// Same-suit naturals in sequence (ace low or high), the wildcard filling a gap or an end.
-		/// </summary>
+		// Same-suit naturals in sequence (ace low or high), the wildcard filling a gap or an end.
 		private static List<Card> Fit(List<Card> nat, Card wild)
 		{
 			var aces = nat.Count(c => c.Rank == CardRank.Ace);

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 namespace Syvania.GameRules
 {
-	/// <summary>
-	/// A team's meld; Cards are kept in the order Rules sorted them.
-	/// </summary>
+	// A team's meld; Cards are kept in the order Rules sorted them.
 	public class Run
 	{
 		public int Id;

@@ -6,13 +6,9 @@ namespace Syvania.GameRules
 	{
 		public int Id;
 		public List<int> PlayerIds = new List<int>();
-		/// <summary>
-		/// A pot taken by one of the team's players this round.
-		/// </summary>
+		// A pot taken by one of the team's players this round.
 		public bool PotTaken;
-		/// <summary>
-		/// The match score before the current round.
-		/// </summary>
+		// The match score before the current round.
 		public int Points;
 	}
 }

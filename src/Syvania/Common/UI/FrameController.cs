@@ -17,5 +17,10 @@ namespace Syvania.Common.UI {
 			this.frames.Add(frame);
 			Debug.Log("FrameController.OpenFrame: " + frame.GetType().Name + " order " + frame.SortingOrder + " (" + obj + ")");
 		}
+
+		// The controller outlives scene loads; the frames of the old scene don't.
+		private void OnLevelWasLoaded(int level) {
+			this.frames.Clear();
+		}
 	}
 }

@@ -6,10 +6,8 @@ using Syvania.GameRules.Models;
 
 namespace Syvania.GameRules.GameRules
 {
-	/// <summary>
-	/// A computer player: on its turn it draws from the stock (keeping the first card), Normal then
-	/// melds what it can, and it discards its least connected card.
-	/// </summary>
+	// A computer player: on its turn it draws from the stock (keeping the first card), Normal then melds
+	// what it can, and it discards its least connected card.
 	public class ComputerPlayer : IPlayerController
 	{
 		private IGame game;
@@ -18,7 +16,7 @@ namespace Syvania.GameRules.GameRules
 
 		public int CurrentPlayerId { get; private set; }
 
-		private List<Card> Hand { get { return bot.Hands[CurrentPlayerId].Cards; } }
+		private List<Card> Hand => bot.Hands[CurrentPlayerId].Cards;
 
 		public void Setup(IGame game, int playerId, bool isSpectator, GameTypeModel gameTypeModel, MatchOptions matchOptions)
 		{
@@ -28,51 +26,46 @@ namespace Syvania.GameRules.GameRules
 			normal = matchOptions.Difficulty == (byte)DifficultyCode.Normal;
 		}
 
-		public void ActivateFirst(int playerId)
+		public void ActivateFirst(int playerId) => Turn(playerId, true);
+
+		public void Activate(int playerId) => Turn(playerId, false);
+
+		private void Turn(int playerId, bool first)
 		{
-			if (playerId == CurrentPlayerId)
+			if (playerId != CurrentPlayerId)
+				return;
+			// Normal takes the pile when its top card makes a run with the hand (a closed pile with that run).
+			var top = bot.DiscardPile.Top;
+			var run = normal && !first && top != null ? Candidates(Hand.Concat(new[] { top }).ToList()).FirstOrDefault(c => c.Contains(top) && Valid(c, c)) : null;
+			if (run != null)
 			{
+				game.TakePileRequest(playerId);
+				game.MeldNewFromPileRequest(playerId, run.Where(c => c != top).Select(c => c.Id).ToList());
+			}
+			if (bot.DiscardPile.Top == top)
 				bot.BotTakeStockRequest(playerId);
+			if (first)
 				game.Decision0Request(playerId, false);
-				Play();
-			}
-		}
-
-		public void Activate(int playerId)
-		{
-			if (playerId == CurrentPlayerId)
-			{
-				bot.BotTakeStockRequest(playerId);
-				Play();
-			}
-		}
-
-		private void Play()
-		{
 			while (normal && MeldOnce())
 			{
 			}
 			var hand = Hand;
-			var card = hand.OrderBy(c => Rules.IsWild(c) ? 1 : 0).ThenBy(c => hand.Count(o => o != c && Near(o, c))).ThenByDescending(c => Rules.Points(c)).First();
-			bot.BotDiscardRequest(CurrentPlayerId, card.Id);
+			var card = hand.OrderBy(c => Rules.IsWild(c) || c == top ? 1 : 0).ThenBy(c => hand.Count(o => o != c && Near(o, c))).ThenByDescending(c => Rules.Points(c)).First();
+			bot.BotDiscardRequest(playerId, card.Id);
 		}
 
-		private static bool Near(Card a, Card b)
-		{
-			return a.Rank == b.Rank || (a.Suit == b.Suit && System.Math.Abs(a.Rank - b.Rank) <= 2);
-		}
+		private static bool Near(Card a, Card b) => a.Rank == b.Rank || (a.Suit == b.Suit && System.Math.Abs(a.Rank - b.Rank) <= 2);
 
-		/// <summary>
-		/// One meld onto a team run or of a new run; false when none was made.
-		/// </summary>
+		// One meld onto a team run or of a new run; false when none was made.
 		private bool MeldOnce()
 		{
 			var hand = Hand;
 			var before = hand.ToList();
 			var teamId = bot.Teams.First(t => t.PlayerIds.Contains(CurrentPlayerId)).Id;
-			foreach (var card in before.Where(c => !Rules.IsWild(c)))
+			foreach (var card in before.OrderBy(Rules.IsWild))
 			{
-				foreach (var run in bot.RunGroups[teamId].Runs)
+				// A wildcard only makes a buraco.
+				foreach (var run in bot.RunGroups[teamId].Runs.Where(r => !Rules.IsWild(card) || r.Cards.Count == 6))
 				{
 					if (Valid(run.Cards.Concat(new[] { card }).ToList(), new List<Card> { card }))
 					{
@@ -94,15 +87,10 @@ namespace Syvania.GameRules.GameRules
 
 		private bool Valid(List<Card> run, List<Card> fromHand)
 		{
-			RunType type;
-			bool clean;
-			L10nKeys? error;
-			return bot.Rules.Check(run, out type, out clean, out error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList());
+			return bot.Rules.Check(run, out var type, out var clean, out var error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList());
 		}
 
-		/// <summary>
-		/// Longest same-suit sequences of naturals (ace low or high) and groups of a rank.
-		/// </summary>
+		// Longest same-suit sequences of naturals (ace low or high) and groups of a rank.
 		private static IEnumerable<List<Card>> Candidates(List<Card> hand)
 		{
 			var nat = hand.Where(c => !Rules.IsWild(c)).ToList();
@@ -138,25 +126,26 @@ namespace Syvania.GameRules.GameRules
 			}
 		}
 
-		public void Take0FromStock(int playerId, int id) { }
-		public void Decision0Response(int playerId, int id, bool throwCard) { }
-		public void TakeFromStock(int playerId, int cardId) { }
-		public void TakeFromPile(int playerId, List<Card> list) { }
-		public void CancelRuns(int playerId, List<int> runs) { }
-		public void CreateRun(int playerId, int runId, List<int> sortedCardIds) { }
-		public void UpdateRun(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCardIds, bool isClean) { }
-		public void CreateRunFromPile(int playerId, int id, List<int> list) { }
-		public void UpdateRunFromPile(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCards, bool isClean) { }
-		public void DiscardCard(int playerId, int cardId) { }
-		public void TakeMessage(string message) { }
-		public void SetupMatch(MatchStartInfo msInfo) { }
-		public void SetupRound(RoundStartInfo roundStartInfo) { }
-		public void UpdateTick(float deltaTime) { }
-		public void TakePot(int playerId, int potId) { }
-		public void RoundResults(RoundResultModel roundResultModel) { }
-		public void MovePotToStock(int potId) { }
-		public void UpdateScore(TableResult currentResult) { }
-		public void MatchEnd(MatchResultModel matchResultModel) { }
-		public void DrawDealer(List<Card> cards, Dictionary<int, Card> playersCards) { }
+		// The other events need no answer.
+		public void Take0FromStock(int a, int b) { }
+		public void Decision0Response(int a, int b, bool c) { }
+		public void TakeFromStock(int a, int b) { }
+		public void TakeFromPile(int a, List<Card> b) { }
+		public void CancelRuns(int a, List<int> b) { }
+		public void CreateRun(int a, int b, List<int> c) { }
+		public void UpdateRun(int a, int b, List<int> c, List<int> d, bool e) { }
+		public void CreateRunFromPile(int a, int b, List<int> c) { }
+		public void UpdateRunFromPile(int a, int b, List<int> c, List<int> d, bool e) { }
+		public void DiscardCard(int a, int b) { }
+		public void TakeMessage(string a) { }
+		public void SetupMatch(MatchStartInfo a) { }
+		public void SetupRound(RoundStartInfo a) { }
+		public void UpdateTick(float a) { }
+		public void TakePot(int a, int b) { }
+		public void RoundResults(RoundResultModel a) { }
+		public void MovePotToStock(int a) { }
+		public void UpdateScore(TableResult a) { }
+		public void MatchEnd(MatchResultModel a) { }
+		public void DrawDealer(List<Card> a, Dictionary<int, Card> b) { }
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Scripts.Utils;
@@ -9,21 +8,19 @@ using Utils;
 
 namespace Syvania.GameRules.GameRules
 {
-	/// <summary>
-	/// The card game: checks each request against the rules and sends what happens through the
-	/// IGameApplication. StartMatch begins it; a seed makes the shuffles repeatable.
-	/// </summary>
+	// The card game: checks each request against the rules and sends what happens through the
+	// IGameApplication. StartMatch begins it; a seed makes the shuffles repeatable.
 	public class Game : IGame, IGameForBot, IGame4Bot
 	{
 		private enum Phase { None, Take0, Decision0, Take, Meld }
 
 		private const int CardsNumber = 11;
 
-		private readonly IGameApplication app;
-		private readonly GameTypeModel type;
-		private readonly MatchOptions options;
-		private readonly List<MatchPlayer> players;
-		private readonly System.Random random;
+		readonly IGameApplication app;
+		readonly GameTypeModel type;
+		readonly MatchOptions options;
+		readonly List<MatchPlayer> players;
+		readonly System.Random random;
 
 		private List<Card> deck = new List<Card>();
 		private List<Card> stock = new List<Card>();
@@ -54,23 +51,16 @@ namespace Syvania.GameRules.GameRules
 				.Select(g => new Team { Id = g.Key, PlayerIds = g.Select(p => p.Id).ToList() }).ToList();
 		}
 
-		private MatchStartInfo StartInfo()
-		{
-			return new MatchStartInfo { Players = players, TrunInterval = options.TurnTime };
-		}
+		private MatchStartInfo StartInfo() => new MatchStartInfo { Players = players, TrunInterval = options.TurnTime };
 
-		/// <summary>
-		/// Sets the match up, draws for dealer (the highest card deals, ace high) and deals the first round.
-		/// </summary>
+		// Sets the match up, draws for dealer (the highest card deals, ace high) and deals the first round.
 		public void StartMatch()
 		{
 			app.SetupMatch_Dispatch(StartInfo());
 			var cards = Shuffle(false);
 			var drawn = new Dictionary<int, Card>();
 			for (var i = 0; i < Players.Count; ++i)
-			{
 				drawn[Players[i]] = cards[i];
-			}
 			dealer = drawn.OrderByDescending(kv => kv.Value.Rank == CardRank.Ace ? 14 : (int)kv.Value.Rank).First().Key;
 			app.DrawDealer_Dispatch(cards, drawn);
 			StartRound();
@@ -82,17 +72,10 @@ namespace Syvania.GameRules.GameRules
 			for (var deckNo = 0; deckNo < 2; ++deckNo)
 			{
 				for (var suit = CardSuit.Hearts; suit <= CardSuit.Spades; ++suit)
-				{
 					for (var rank = CardRank.Ace; rank <= CardRank.King; ++rank)
-					{
 						cards.Add(new Card { Id = cards.Count, Suit = suit, Rank = rank });
-					}
-				}
-				if (jokers)
-				{
+				for (var i = 0; jokers && i < 2; ++i)
 					cards.Add(new Card { Id = cards.Count, Suit = CardSuit.Joker });
-					cards.Add(new Card { Id = cards.Count, Suit = CardSuit.Joker });
-				}
 			}
 			return cards.OrderBy(c => random.Next()).ToList();
 		}
@@ -104,6 +87,7 @@ namespace Syvania.GameRules.GameRules
 			return card;
 		}
 
+		// Deals in the order the views pop the stock: hands from the dealer's left, pots, pile.
 		private void StartRound()
 		{
 			deck = Shuffle(type.JokersInTheDeck);
@@ -111,27 +95,15 @@ namespace Syvania.GameRules.GameRules
 			Players.Index = Players.IndexOf(dealer);
 			Players.Next();
 			var order = Players.FromCurrent();
-			foreach (var id in order)
-			{
-				Hands[id] = new Hand();
-			}
+			order.ForEach(id => Hands[id] = new Hand());
 			for (var i = 0; i < CardsNumber; ++i)
-			{
-				foreach (var id in order)
-				{
-					Hands[id].Cards.Add(Pop());
-				}
-			}
+				order.ForEach(id => Hands[id].Cards.Add(Pop()));
 			pots.Clear();
 			for (var potId = 0; potId < 2; ++potId)
-			{
 				pots[potId] = Enumerable.Range(0, 11).Select(i => Pop()).ToList();
-			}
 			DiscardPile = new DiscardPile();
 			if (!type.EmptyPileAtTheBeginning)
-			{
 				DiscardPile.Cards.Add(Pop());
-			}
 			foreach (var team in Teams)
 			{
 				team.PotTaken = false;
@@ -139,25 +111,14 @@ namespace Syvania.GameRules.GameRules
 			}
 			justTaken = -1;
 			app.SetupRound_Dispatch(new RoundStartInfo { Stock = new List<Card>(deck), CardsNumber = CardsNumber, DistributionOrder = order });
-			Teams.ForEach(Score);
+			Teams.ForEach(t => app.UpdateScore_Dispatch(TableOf(t)));
 			phase = Phase.Take0;
 			app.ActivateFirst_Dispatch(Players.Current);
 		}
 
-		private Team TeamOf(int playerId)
-		{
-			return Teams.First(t => t.PlayerIds.Contains(playerId));
-		}
+		private Team TeamOf(int playerId) => Teams.First(t => t.PlayerIds.Contains(playerId));
 
-		private TableResult TableOf(Team team)
-		{
-			return new TableResult { TeamId = team.Id, Points = RunGroups[team.Id].Runs.Sum(r => Rules.Points(r)), MatchPoints = team.Points };
-		}
-
-		private void Score(Team team)
-		{
-			app.UpdateScore_Dispatch(TableOf(team));
-		}
+		private TableResult TableOf(Team team) => new TableResult { TeamId = team.Id, Points = RunGroups[team.Id].Runs.Sum(r => Rules.Points(r)), MatchPoints = team.Points };
 
 		private void Refuse(int playerId, L10nKeys key)
 		{
@@ -165,75 +126,54 @@ namespace Syvania.GameRules.GameRules
 			app.SendMessageToPlayer(playerId, Localization.Translate(key));
 		}
 
-		private bool IsTurn(int playerId)
-		{
-			return phase != Phase.None && Players.Current == playerId;
-		}
+		private bool IsTurn(int playerId) => phase != Phase.None && Players.Current == playerId;
 
-		private bool PotFree(Team team)
-		{
-			return !team.PotTaken && pots.Count > 0;
-		}
+		private bool PotFree(Team team) => !team.PotTaken && pots.Count > 0;
 
-		/// <summary>
-		/// Why the team can't close now with this last card; null when it can.
-		/// </summary>
+		// Why the team can't close now with this last card; null when it can.
 		private L10nKeys? CloseError(Team team, Card last)
 		{
 			var clean = type.NeedCleanBuracoToEndGame;
 			if (!RunGroups[team.Id].Runs.Any(r => Rules.IsBuraco(r.Type, clean)))
-			{
 				return clean ? L10nKeys.you_dont_have_clean_buraco : L10nKeys.you_dont_have_buraco;
-			}
 			return Rules.IsWild(last) ? L10nKeys.you_cant_leave_with_wildcard : (L10nKeys?)null;
 		}
 
+		// Without a pot to take, a hand keeps a card, and a last card the team can close with.
 		private L10nKeys? MeldError(int id, List<Card> remainingCards)
 		{
 			var team = TeamOf(id);
 			if (PotFree(team))
-			{
 				return null;
-			}
-			// A hand must keep a card to discard, and a last card only when the team can close with it.
 			return remainingCards.Count == 0 ? L10nKeys.you_have_only_one_card_in_hand
 				: remainingCards.Count == 1 ? CloseError(team, remainingCards[0]) : null;
 		}
 
-		public bool CheckBeforeMeld(int id, List<Card> remainingCards)
-		{
-			return MeldError(id, remainingCards) == null;
-		}
+		public bool CheckBeforeMeld(int id, List<Card> remainingCards) => MeldError(id, remainingCards) == null;
 
 		public void MatchInitRequest()
 		{
-			var shown = stock.ToList();
 			app.GameFullInfo_Dispatch(new GameFullInfo
 			{
 				matchStartInfo = StartInfo(),
-				stock = shown.Concat(deck.Except(shown)).ToList(),
+				stock = stock.Concat(deck.Except(stock)).ToList(),
 				hands = Hands.ToDictionary(kv => kv.Key, kv => Ids(kv.Value.Cards)),
 				pots = pots.ToDictionary(kv => kv.Key, kv => Ids(kv.Value)),
 				discardPile = Ids(DiscardPile.Cards),
-				teamsFullInfo = Teams.ToDictionary(t => t.Id, t => new TeamFullInfo
+				teamsFullInfo = RunGroups.ToDictionary(kv => kv.Key, kv => new TeamFullInfo
 				{
-					runs = RunGroups.ContainsKey(t.Id) ? RunGroups[t.Id].Runs.ToDictionary(r => r.Id, r => Ids(r.Cards)) : new Dictionary<int, List<int>>(),
-					tableResult = RunGroups.ContainsKey(t.Id) ? TableOf(t) : new TableResult { TeamId = t.Id }
+					runs = kv.Value.Runs.ToDictionary(r => r.Id, r => Ids(r.Cards)),
+					tableResult = TableOf(Teams.First(t => t.Id == kv.Key))
 				})
 			});
 		}
 
-		private static List<int> Ids(IEnumerable<Card> cards)
-		{
-			return cards.Select(c => c.Id).ToList();
-		}
+		private static List<int> Ids(IEnumerable<Card> cards) => cards.Select(c => c.Id).ToList();
 
 		public void TakeStockRequest(int senderId)
 		{
 			if (!IsTurn(senderId) || stock.Count == 0)
-			{
 				return;
-			}
 			if (phase == Phase.Take0)
 			{
 				firstCard = Pop();
@@ -249,38 +189,22 @@ namespace Syvania.GameRules.GameRules
 			}
 		}
 
-		public void BotTakeStockRequest(int playerId)
-		{
-			TakeStockRequest(playerId);
-		}
+		public void BotTakeStockRequest(int playerId) => TakeStockRequest(playerId);
 
+		// A kept first card joins the hand; after a throw the player draws again.
 		public void Decision0Request(int senderId, bool throwCard)
 		{
 			if (!IsTurn(senderId) || phase != Phase.Decision0)
-			{
 				return;
-			}
-			var card = firstCard;
-			firstCard = null;
-			if (throwCard)
-			{
-				DiscardPile.Cards.Add(card);
-				phase = Phase.Take;
-			}
-			else
-			{
-				Hands[senderId].Cards.Add(card);
-				phase = Phase.Meld;
-			}
-			app.Decision0Response_Dispatch(senderId, card, throwCard);
+			(throwCard ? DiscardPile.Cards : Hands[senderId].Cards).Add(firstCard);
+			phase = throwCard ? Phase.Take : Phase.Meld;
+			app.Decision0Response_Dispatch(senderId, firstCard, throwCard);
 		}
 
 		public void TakePileRequest(int senderId)
 		{
 			if (!IsTurn(senderId) || phase != Phase.Take || type.DiscardPileClosed || DiscardPile.Cards.Count == 0)
-			{
 				return;
-			}
 			var cards = DiscardPile.Cards;
 			DiscardPile.Cards = new List<Card>();
 			justTaken = cards.Count == 1 ? cards[0].Id : -1;
@@ -289,42 +213,23 @@ namespace Syvania.GameRules.GameRules
 			app.TakeFromPile_Dispatch(senderId, cards);
 		}
 
-		public void MeldNewRequest(int senderId, List<int> cards)
-		{
-			Meld(senderId, cards, -1, false);
-		}
+		public void MeldNewRequest(int senderId, List<int> cards) => Meld(senderId, cards, -1, false);
 
-		public void MeldNewFromPileRequest(int senderId, List<int> cards)
-		{
-			Meld(senderId, cards, -1, true);
-		}
+		public void MeldNewFromPileRequest(int senderId, List<int> cards) => Meld(senderId, cards, -1, true);
 
-		public void MeldExistingRequest(int senderId, List<int> cards, int runId)
-		{
-			Meld(senderId, cards, runId, false);
-		}
+		public void MeldExistingRequest(int senderId, List<int> cards, int runId) => Meld(senderId, cards, runId, false);
 
-		public void MeldExistingFromPileRequest(int senderId, List<int> selectedCards, int runId)
-		{
-			Meld(senderId, selectedCards, runId, true);
-		}
+		public void MeldExistingFromPileRequest(int senderId, List<int> selectedCards, int runId) => Meld(senderId, selectedCards, runId, true);
 
-		/// <summary>
-		/// A meld from the pile uses its top card and takes the rest of the pile into the hand; it is
-		/// the turn's draw.
-		/// </summary>
+		// A meld from the pile draws the whole pile, using its top card.
 		private void Meld(int senderId, List<int> ids, int runId, bool fromPile)
 		{
 			if (!IsTurn(senderId))
-			{
 				return;
-			}
 			if (phase != (fromPile ? Phase.Take : Phase.Meld))
 			{
 				if (!fromPile)
-				{
 					Refuse(senderId, L10nKeys.you_should_take_card);
-				}
 				return;
 			}
 			var hand = Hands[senderId].Cards;
@@ -332,26 +237,19 @@ namespace Syvania.GameRules.GameRules
 			var cards = hand.Where(c => ids.Contains(c.Id)).ToList();
 			var run = RunGroups[team.Id].Runs.FirstOrDefault(r => r.Id == runId);
 			if (cards.Count != ids.Count || (runId >= 0 && run == null) || (fromPile && DiscardPile.Top == null))
-			{
 				return;
-			}
 			var remaining = hand.Except(cards).ToList();
 			if (fromPile)
 			{
 				cards.Add(DiscardPile.Top);
 				remaining.AddRange(DiscardPile.Cards.Take(DiscardPile.Cards.Count - 1));
 			}
-			RunType runType;
-			bool clean;
-			L10nKeys? error;
-			var sorted = Rules.Check(run == null ? cards : run.Cards.Concat(cards).ToList(), out runType, out clean, out error);
+			var sorted = Rules.Check(run == null ? cards : run.Cards.Concat(cards).ToList(), out var runType, out var clean, out var error);
 			error = sorted == null ? error : MeldError(senderId, remaining);
 			if (sorted == null || error != null)
 			{
 				if (error != null)
-				{
 					Refuse(senderId, error.Value);
-				}
 				return;
 			}
 			hand.Clear();
@@ -370,43 +268,37 @@ namespace Syvania.GameRules.GameRules
 			run.Cards = sorted;
 			run.Type = runType;
 			if (isNew && fromPile)
-			{
 				app.CreateRunFromPile_Dispatch(senderId, run);
-			}
 			else if (isNew)
-			{
 				app.CreateRun_Dispatch(senderId, run);
-			}
 			else if (fromPile)
-			{
 				app.UpdateRunFromPile_Dispatch(senderId, run.Id, Ids(cards), Ids(sorted), clean);
-			}
 			else
-			{
 				app.UpdateRun_Dispatch(senderId, run.Id, Ids(cards), Ids(sorted), clean);
-			}
-			Score(team);
+			app.UpdateScore_Dispatch(TableOf(team));
 			if (hand.Count == 0)
-			{
 				TakePot(senderId);
-			}
+		}
+
+		private int RemovePot(List<Card> to)
+		{
+			var potId = pots.Keys.First();
+			to.AddRange(pots[potId]);
+			pots.Remove(potId);
+			return potId;
 		}
 
 		private void TakePot(int playerId)
 		{
-			var potId = pots.Keys.First();
-			Hands[playerId].Cards.AddRange(pots[potId]);
-			pots.Remove(potId);
 			TeamOf(playerId).PotTaken = true;
-			app.TakePot_Dispatch(playerId, potId);
+			app.TakePot_Dispatch(playerId, RemovePot(Hands[playerId].Cards));
 		}
 
+		// An empty hand takes the team's pot or, once that is taken, closes the round.
 		public void DiscardRequest(int senderId, int cardId)
 		{
 			if (!IsTurn(senderId))
-			{
 				return;
-			}
 			if (phase != Phase.Meld)
 			{
 				Refuse(senderId, L10nKeys.you_should_take_card);
@@ -414,21 +306,14 @@ namespace Syvania.GameRules.GameRules
 			}
 			var hand = Hands[senderId].Cards;
 			var card = hand.FirstOrDefault(c => c.Id == cardId);
-			if (card == null)
-			{
-				return;
-			}
-			if (cardId == justTaken && hand.Count > 1)
-			{
-				Refuse(senderId, L10nKeys.you_cant_throw_the_same_card);
-				return;
-			}
 			var team = TeamOf(senderId);
 			var closing = hand.Count == 1 && !PotFree(team);
-			var error = closing ? CloseError(team, card) : null;
-			if (error != null)
+			var error = cardId == justTaken && hand.Count > 1 ? L10nKeys.you_cant_throw_the_same_card
+				: closing && card != null ? CloseError(team, card) : null;
+			if (card == null || error != null)
 			{
-				Refuse(senderId, error.Value);
+				if (error != null)
+					Refuse(senderId, error.Value);
 				return;
 			}
 			hand.Remove(card);
@@ -441,39 +326,28 @@ namespace Syvania.GameRules.GameRules
 				return;
 			}
 			if (hand.Count == 0)
-			{
 				TakePot(senderId);
-			}
 			NextTurn();
 		}
 
-		public void BotDiscardRequest(int playerId, int cardId)
-		{
-			DiscardRequest(playerId, cardId);
-		}
+		public void BotDiscardRequest(int playerId, int cardId) => DiscardRequest(playerId, cardId);
 
-		/// <summary>
-		/// An empty stock takes a pot still on the table; without one the round ends.
-		/// </summary>
+		// An empty stock takes a pot still on the table; without one the round ends.
 		private void NextTurn()
 		{
 			Players.Next();
-			if (stock.Count == 0)
+			if (stock.Count == 0 && pots.Count == 0)
 			{
-				if (pots.Count == 0)
-				{
-					EndRound(null);
-					return;
-				}
-				var potId = pots.Keys.First();
-				stock.AddRange(pots[potId]);
-				pots.Remove(potId);
-				app.MovePotToStock_Dispatch(potId);
+				EndRound(null);
+				return;
 			}
+			if (stock.Count == 0)
+				app.MovePotToStock_Dispatch(RemovePot(stock));
 			phase = Phase.Take;
 			app.Activate_Dispatch(Players.Current);
 		}
 
+		// Scores the round; the match ends when a team reaches PointsToWin (0: after one round).
 		private void EndRound(Team closer)
 		{
 			phase = Phase.None;
@@ -504,21 +378,17 @@ namespace Syvania.GameRules.GameRules
 			var r = new TeamRoundResult
 			{
 				TeamId = team.Id,
-				RunPoints = runs.Sum(run => run.Cards.Sum(c => Rules.Points(c))),
+				RunPoints = runs.SelectMany(x => x.Cards).Sum(Rules.Points),
 				BuracoPoints = runs.Sum(run => Rules.Bonus(run.Type)),
 				ClosingPoints = closed ? 100 : 0,
 				PotPoints = team.PotTaken ? 0 : -100,
-				HandPoints = -team.PlayerIds.Sum(id => Hands[id].Cards.Sum(c => Rules.Points(c)))
+				HandPoints = -team.PlayerIds.SelectMany(id => Hands[id].Cards).Sum(Rules.Points)
 			};
 			r.RoundPoints = r.RunPoints + r.BuracoPoints + r.ClosingPoints + r.PotPoints + r.HandPoints;
-			team.Points += r.RoundPoints;
-			r.TotalPoints = team.Points;
+			r.TotalPoints = team.Points += r.RoundPoints;
 			return r;
 		}
 
-		/// <summary>
-		/// Ends the match for everyone; the application returns to the menu.
-		/// </summary>
 		public void ExitRequest()
 		{
 			phase = Phase.None;

@@ -4,36 +4,33 @@ namespace Syvania.GameRules.GameTypes
 {
 	public class GameTypeFactory
 	{
-		// Flags per GameTypeCode: pile closed, 1000 allowed, clean buraco to close, three of a kind, jokers, empty pile.
-		private static readonly bool[][] table =
+		// A row a GameTypeCode; 1 sets the flag. Columns: pile closed, 1000 allowed, clean buraco to
+		// close, three of a kind, jokers, empty pile at the beginning.
+		private static readonly string[] table =
 		{
-			new[] { false, false, false, false, false, false }, // Italian
-			new[] { false, true, true, false, true, false },    // Royal
-			new[] { true, false, false, false, true, true },    // Closed
-			new[] { false, false, true, true, true, false },    // Stbl
-			new[] { false, false, false, true, true, false },   // Open
-			new[] { true, true, true, true, true, false },      // Syvania
+			"000000", // Italian
+			"011010", // Royal
+			"100011", // Closed
+			"001110", // Stbl
+			"000110", // Open
+			"111110", // Syvania
 		};
 
-		/// <summary>
-		/// Null for an id that is no GameTypeCode.
-		/// </summary>
+		// Null for an id that is no GameTypeCode.
 		public GameTypeModel GetGameTypeModel(int id)
 		{
 			if (id < 0 || id >= table.Length)
-			{
 				return null;
-			}
 			var f = table[id];
 			return new GameTypeModel
 			{
 				Name = ((GameTypeCode)id).ToString(),
-				DiscardPileClosed = f[0],
-				Buraco1000Allowed = f[1],
-				NeedCleanBuracoToEndGame = f[2],
-				ThreeOfAKindAllowed = f[3],
-				JokersInTheDeck = f[4],
-				EmptyPileAtTheBeginning = f[5]
+				DiscardPileClosed = f[0] == '1',
+				Buraco1000Allowed = f[1] == '1',
+				NeedCleanBuracoToEndGame = f[2] == '1',
+				ThreeOfAKindAllowed = f[3] == '1',
+				JokersInTheDeck = f[4] == '1',
+				EmptyPileAtTheBeginning = f[5] == '1'
 			};
 		}
 	}

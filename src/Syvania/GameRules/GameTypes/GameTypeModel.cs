@@ -1,8 +1,6 @@
 namespace Syvania.GameRules.GameTypes
 {
-	/// <summary>
-	/// A game type's name and the rule flags that switch the variants.
-	/// </summary>
+	// A game type's name and the rule flags that switch the variants.
 	public class GameTypeModel
 	{
 		public string Name;

@@ -14,15 +14,11 @@ namespace Syvania.GameRules.Models
 	public class MatchStartInfo
 	{
 		public List<MatchPlayer> Players = new List<MatchPlayer>();
-		/// <summary>
-		/// A TurnTimeOption value; any other value means no turn timer.
-		/// </summary>
+		// A TurnTimeOption value; any other value means no turn timer.
 		public int TrunInterval;
 	}
 
-	/// <summary>
-	/// Stock is the whole deck in dealing order: Stock[0] is the first card dealt.
-	/// </summary>
+	// Stock is the whole deck in dealing order: Stock[0] is the first card dealt.
 	public class RoundStartInfo
 	{
 		public List<Card> Stock = new List<Card>();
@@ -30,10 +26,8 @@ namespace Syvania.GameRules.Models
 		public List<int> DistributionOrder = new List<int>();
 	}
 
-	/// <summary>
-	/// The table for a spectator: every card of the round is in stock (the stock's own cards first,
-	/// in drawing order); the other lists and maps hold ids.
-	/// </summary>
+	// The table for a spectator: every card of the round is in stock (the stock's own cards first, in
+	// drawing order); the other lists and maps hold ids.
 	public class GameFullInfo
 	{
 		public MatchStartInfo matchStartInfo;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 namespace Syvania.GameRules.Models
 {
-	/// <summary>
-	/// A team's score while a round goes on: its runs' points and the match score before the round.
-	/// </summary>
+	// A team's score while a round goes on: its runs' points and the match score before the round.
 	public class TableResult
 	{
 		public int TeamId;
@@ -52,9 +50,7 @@ namespace Syvania.GameRules.Models
 		public List<PlayerMatchResult> PlayerMatchResults = new List<PlayerMatchResult>();
 	}
 
-	/// <summary>
-	/// Each player's result when a match stops before its end.
-	/// </summary>
+	// Each player's result when a match stops before its end.
 	public class MatchResults
 	{
 		public List<PlayerMatchResult> PlayerMatchResults = new List<PlayerMatchResult>();
