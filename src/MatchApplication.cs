@@ -23,7 +23,7 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 
 	private const int LocalPlayerId = 0;
 
-	private readonly Queue<KeyValuePair<Action, float>> queue = new Queue<KeyValuePair<Action, float>>();
+	private readonly Queue<(Action, float)> queue = new Queue<(Action, float)>();
 
 	private readonly List<IPlayerController> controllers = new List<IPlayerController>();
 
@@ -31,13 +31,12 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 	{
 		var options = JsonWrapper.DeserializeObject<MatchOptions>(PlayerPrefs.GetString("matchOptions"));
 		var gameType = new GameTypeFactory().GetGameTypeModel(options.GameType);
-		Debug.Log("MatchApplication: " + gameType.Name + ", " + options.NumberOfPlayers + " players, to " + options.PointsToWin);
+		Debug.Log("Match: " + gameType.Name);
 
 		// Seats go round the table, so at four the partners sit across.
 		var players = Enumerable.Range(0, options.NumberOfPlayers == 4 ? 4 : 2).Select(i => new MatchPlayer
 		{
 			Id = i,
-			UserId = "player" + i,
 			NickName = i == LocalPlayerId ? "You" : "Computer " + i,
 			TeamId = i % 2,
 			IsBot = i != LocalPlayerId
@@ -65,43 +64,43 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 				yield return null;
 			else
 			{
-				var item = queue.Dequeue();
-				item.Key();
-				yield return new WaitForSeconds(item.Value);
+				var (action, delay) = queue.Dequeue();
+				action();
+				yield return new WaitForSeconds(delay);
 			}
 		}
 	}
 
 	private void Send(Action<IPlayerController> action, float delay = 0.4f)
 	{
-		queue.Enqueue(new KeyValuePair<Action, float>(() => controllers.ForEach(action), delay));
+		queue.Enqueue((() => controllers.ForEach(action), delay));
 	}
 
 	private static List<int> Ids(Run run) => run.Cards.Select(c => c.Id).ToList();
 
 	// Delays: a second a player for the dealer draw; the deal takes half a second, 0.2 s a card to
 	// each player and 0.1 s a pot card (with a margin); GameClient shows the round window 10 s.
-	public void SetupMatch_Dispatch(MatchStartInfo info) { Send(c => c.SetupMatch(info), 0); }
-	public void DrawDealer_Dispatch(List<Card> cards, Dictionary<int, Card> drawn) { Send(c => c.DrawDealer(cards, drawn), drawn.Count + 0.5f); }
-	public void SetupRound_Dispatch(RoundStartInfo info) { Send(c => c.SetupRound(info), 1f + info.CardsNumber * info.DistributionOrder.Count * 0.21f + 22 * 0.11f); }
-	public void RoundResults_Dispatch(RoundResultModel model) { Send(c => c.RoundResults(model), 10.5f); }
-	public void MatchEnd_Dispatch(MatchResultModel model) { Send(c => c.MatchEnd(model), 0); }
-	public void UpdateScore_Dispatch(TableResult result) { Send(c => c.UpdateScore(result), 0); }
-	public void ActivateFirst_Dispatch(int p) { Send(c => c.ActivateFirst(p)); }
-	public void Activate_Dispatch(int p) { Send(c => c.Activate(p)); }
-	public void TakeFromPile_Dispatch(int p, List<Card> list) { Send(c => c.TakeFromPile(p, list)); }
-	public void TakeFromStock_Dispatch(int p, Card card) { Send(c => c.TakeFromStock(p, card.Id)); }
-	public void Take0FromStock_Dispatch(int p, Card card) { Send(c => c.Take0FromStock(p, card.Id)); }
-	public void Decision0Response_Dispatch(int p, Card card, bool thrown) { Send(c => c.Decision0Response(p, card.Id, thrown)); }
-	public void MovePotToStock_Dispatch(int id) { Send(c => c.MovePotToStock(id)); }
-	public void TakePot_Dispatch(int p, int id) { Send(c => c.TakePot(p, id)); }
-	public void CancelRuns_Dispatch(int p, List<int> runs) { Send(c => c.CancelRuns(p, runs)); }
+	public void SetupMatch_Dispatch(MatchStartInfo info) => Send(c => c.SetupMatch(info), 0);
+	public void DrawDealer_Dispatch(List<Card> cards, Dictionary<int, Card> drawn) => Send(c => c.DrawDealer(cards, drawn), drawn.Count + 0.5f);
+	public void SetupRound_Dispatch(RoundStartInfo info) => Send(c => c.SetupRound(info), 1f + info.CardsNumber * info.DistributionOrder.Count * 0.21f + 22 * 0.11f);
+	public void RoundResults_Dispatch(RoundResultModel model) => Send(c => c.RoundResults(model), 10.5f);
+	public void MatchEnd_Dispatch(MatchResultModel model) => Send(c => c.MatchEnd(model), 0);
+	public void UpdateScore_Dispatch(TableResult result) => Send(c => c.UpdateScore(result), 0);
+	public void ActivateFirst_Dispatch(int p) => Send(c => c.ActivateFirst(p));
+	public void Activate_Dispatch(int p) => Send(c => c.Activate(p));
+	public void TakeFromPile_Dispatch(int p, List<Card> list) => Send(c => c.TakeFromPile(p, list));
+	public void TakeFromStock_Dispatch(int p, Card card) => Send(c => c.TakeFromStock(p, card.Id));
+	public void Take0FromStock_Dispatch(int p, Card card) => Send(c => c.Take0FromStock(p, card.Id));
+	public void Decision0Response_Dispatch(int p, Card card, bool thrown) => Send(c => c.Decision0Response(p, card.Id, thrown));
+	public void MovePotToStock_Dispatch(int id) => Send(c => c.MovePotToStock(id));
+	public void TakePot_Dispatch(int p, int id) => Send(c => c.TakePot(p, id));
+	public void CancelRuns_Dispatch(int p, List<int> runs) => Send(c => c.CancelRuns(p, runs));
 	public void CreateRun_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRun(p, run.Id, ids)); }
 	public void CreateRunFromPile_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRunFromPile(p, run.Id, ids)); }
-	public void UpdateRun_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) { Send(c => c.UpdateRun(p, run, cards, sorted, clean)); }
-	public void UpdateRunFromPile_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) { Send(c => c.UpdateRunFromPile(p, run, cards, sorted, clean)); }
-	public void DiscardCard_Dispatch(int p, int id) { Send(c => c.DiscardCard(p, id)); }
-	public void GameFullInfo_Dispatch(GameFullInfo gameFullInfo) { gameClient.SetupFromGameFullInfo(gameFullInfo); }
+	public void UpdateRun_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRun(p, run, cards, sorted, clean));
+	public void UpdateRunFromPile_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRunFromPile(p, run, cards, sorted, clean));
+	public void DiscardCard_Dispatch(int p, int id) => Send(c => c.DiscardCard(p, id));
+	public void GameFullInfo_Dispatch(GameFullInfo info) => gameClient.SetupFromGameFullInfo(info);
 
 	// The game's answer to ExitRequest: back to the menu. (At the match's end the match window's button
 	// leads there.)

@@ -45,9 +45,7 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
 
     private bool isSpectator;
 
-    /// <summary>
-    /// A spectator plays no event before GameFullInfo has rebuilt its table.
-    /// </summary>
+    // A spectator plays no event before GameFullInfo has rebuilt its table.
     private bool rebuilt;
 
     private List<MatchPlayer> players;
@@ -70,7 +68,7 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
         isSpectator = !seated.Contains(PhotonNetwork.player.ID);
         Debug.Log("MultiplayerMatch.Start: player " + PhotonNetwork.player.ID + (isSpectator ? ", spectator" : ""));
 
-        // A spectator's GameClient asks for the match itself; a seated table tells the master it is ready.
+        // A spectator's GameClient asks for the match; a seated table tells the master it is ready.
         gameClient.Setup(this, PhotonNetwork.player.ID, isSpectator, gameTypeModel, options);
         if (!isSpectator)
         {
@@ -144,13 +142,14 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
 
         ended = true;
         var team = players.First(p => p.Id == otherPlayer.ID).TeamId;
-        var results = new MatchResults();
-        results.PlayerMatchResults = players.Select(p => new PlayerMatchResult
+        PlayerDisconnectResult_Dispatch(new MatchResults
         {
-            PlayerId = p.Id,
-            Result = p.Id == otherPlayer.ID ? MatchResultCode.Disconnected : p.TeamId == team ? MatchResultCode.Defeat : MatchResultCode.Win
-        }).ToList();
-        PlayerDisconnectResult_Dispatch(results);
+            PlayerMatchResults = players.Select(p => new PlayerMatchResult
+            {
+                PlayerId = p.Id,
+                Result = p.Id == otherPlayer.ID ? MatchResultCode.Disconnected : p.TeamId == team ? MatchResultCode.Defeat : MatchResultCode.Win
+            }).ToList()
+        });
     }
 
     private void Send(NetEventCode code, params object[] args)
@@ -208,19 +207,10 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
 
             var e = inbox.Dequeue();
             Play(e);
-            if (e.Code == NetEventCode.DrawDealerEvent)
-            {
-                yield return new WaitForSeconds(e.Arg<Dictionary<int, Card>>(1).Count + 0.5f);
-            }
-            else if (e.Code == NetEventCode.SetupRoundEvent)
-            {
-                var info = e.Arg<RoundStartInfo>(0);
-                yield return new WaitForSeconds(1 + info.CardsNumber * info.DistributionOrder.Count * 0.21f + 22 * 0.11f);
-            }
-            else if (e.Code == NetEventCode.RoundResultsEvent)
-            {
-                yield return new WaitForSeconds(10.5f);
-            }
+            var deal = e.Code == NetEventCode.SetupRoundEvent ? e.Arg<RoundStartInfo>(0) : null;
+            yield return new WaitForSeconds(deal != null ? 1 + deal.CardsNumber * deal.DistributionOrder.Count * 0.21f + 22 * 0.11f
+                : e.Code == NetEventCode.DrawDealerEvent ? e.Arg<Dictionary<int, Card>>(1).Count + 0.5f
+                : e.Code == NetEventCode.RoundResultsEvent ? 10.5f : 0);
         }
     }
 
@@ -237,7 +227,6 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
                 players = e.Arg<MatchStartInfo>(0).Players;
                 break;
             case NetEventCode.GameFullInfoEvent:
-                players = e.Arg<GameFullInfo>(0).matchStartInfo.Players;
                 rebuilt = true;
                 break;
             case NetEventCode.MatchEndEvent:

@@ -7,14 +7,7 @@ namespace Syvania.GameRules
 		public CardRank Rank;
 
 		// "5 of Hearts", "Queen of Spades", "Joker".
-		public override string ToString()
-		{
-			if (Suit == CardSuit.Joker)
-			{
-				return "Joker";
-			}
-			var rank = Rank >= CardRank.Two && Rank <= CardRank.Ten ? ((int)Rank).ToString() : Rank.ToString();
-			return rank + " of " + Suit;
-		}
+		public override string ToString() =>
+			Suit == CardSuit.Joker ? "Joker" : (Rank >= CardRank.Two && Rank <= CardRank.Ten ? ((int)Rank).ToString() : Rank.ToString()) + " of " + Suit;
 	}
 }

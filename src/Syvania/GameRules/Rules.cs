@@ -61,9 +61,7 @@ namespace Syvania.GameRules
 			if (sorted == null)
 			{
 				if (cards.Count(c => c.Rank == CardRank.Two) > 1)
-				{
 					error = L10nKeys.two_deuces_are_not_allowed;
-				}
 				return null;
 			}
 			var n = sorted.Count;
@@ -84,27 +82,19 @@ namespace Syvania.GameRules
 				{
 					var v = c.Rank != CardRank.Ace ? (int)c.Rank : aces == 2 ? (byValue.ContainsKey(1) ? 14 : 1) : high ? 14 : 1;
 					if (byValue.ContainsKey(v))
-					{
 						return null;
-					}
 					byValue[v] = c;
 				}
 				var min = byValue.Keys.Min();
 				var max = byValue.Keys.Max();
 				var gaps = max - min + 1 - nat.Count;
 				if (gaps > (wild == null ? 0 : 1) || (wild != null && gaps == 0 && max - min == 13))
-				{
 					continue;
-				}
 				var list = new List<Card>();
 				for (var v = min; v <= max; ++v)
-				{
 					list.Add(byValue.ContainsKey(v) ? byValue[v] : wild);
-				}
 				if (wild != null && gaps == 0)
-				{
 					list.Insert(max < 14 ? list.Count : 0, wild);
-				}
 				return list;
 			}
 			return null;

@@ -6,9 +6,7 @@ namespace Syvania.GameRules
 	{
 		public int Id;
 		public List<int> PlayerIds = new List<int>();
-		// A pot taken by one of the team's players this round.
-		public bool PotTaken;
-		// The match score before the current round.
-		public int Points;
+		public bool PotTaken; // this round
+		public int Points; // the match score before the round
 	}
 }

@@ -44,9 +44,6 @@ namespace Scripts.Network.Events
             return typeof(JsonWrapper).GetMethod("DeserializeObject").MakeGenericMethod(type).Invoke(null, new object[] { this.args[index] });
         }
 
-        /// <summary>
-        /// PhotonNet.RaiseCustomEvent raises an event to ReceiverGroup.All, so the sender's table shows it too.
-        /// </summary>
         public void Raise(ReceiverGroup receivers)
         {
             PhotonNetwork.RaiseEvent((byte)this.Code, this.Content, true, new RaiseEventOptions { Receivers = receivers });
@@ -56,15 +53,5 @@ namespace Scripts.Network.Events
     public class MakeGiftEvent : NetEvent
     {
         public MakeGiftEvent(GameMakeGiftModel gift) : base(NetEventCode.MakeGiftEvent, gift) { }
-    }
-
-    public class ShowChatMessageEvent : NetEvent
-    {
-        public ShowChatMessageEvent(GameChatMessageModel message) : base(NetEventCode.ShowChatMessageEvent, message) { }
-    }
-
-    public class ShowEmoticonEvent : NetEvent
-    {
-        public ShowEmoticonEvent(EmojiModel emoji) : base(NetEventCode.ShowEmoticonEvent, emoji) { }
     }
 }

@@ -45,8 +45,7 @@ namespace Syvania.Common.Network
 
         private Hashtable Properties()
         {
-            var o = new MatchOptions { GameType = this.options.GameType, PointsToWin = this.options.PointsToWin, NumberOfPlayers = this.options.NumberOfPlayers };
-            return new Hashtable { { OptionsKey, JsonWrapper.SerializeObject(o) } };
+            return new Hashtable { { OptionsKey, JsonWrapper.SerializeObject(this.options) } };
         }
 
         public override void OnPhotonRandomJoinFailed(object[] codeAndMsg)

@@ -49,9 +49,14 @@ namespace Syvania.GameRules.GameRules
 			while (normal && MeldOnce())
 			{
 			}
-			var hand = Hand;
-			var card = hand.OrderBy(c => Rules.IsWild(c) || c == top ? 1 : 0).ThenBy(c => hand.Count(o => o != c && Near(o, c))).ThenByDescending(c => Rules.Points(c)).First();
-			bot.BotDiscardRequest(playerId, card.Id);
+			// The least connected card goes, wildcards last; a refused one is followed by the next.
+			var hand = Hand.ToList();
+			foreach (var card in hand.OrderBy(Rules.IsWild).ThenBy(c => hand.Count(o => o != c && Near(o, c))).ThenByDescending(Rules.Points))
+			{
+				bot.BotDiscardRequest(playerId, card.Id);
+				if (!Hand.Contains(card))
+					break;
+			}
 		}
 
 		private static bool Near(Card a, Card b) => a.Rank == b.Rank || (a.Suit == b.Suit && System.Math.Abs(a.Rank - b.Rank) <= 2);
@@ -59,36 +64,26 @@ namespace Syvania.GameRules.GameRules
 		// One meld onto a team run or of a new run; false when none was made.
 		private bool MeldOnce()
 		{
-			var hand = Hand;
-			var before = hand.ToList();
+			var before = Hand.ToList();
 			var teamId = bot.Teams.First(t => t.PlayerIds.Contains(CurrentPlayerId)).Id;
 			foreach (var card in before.OrderBy(Rules.IsWild))
 			{
 				// A wildcard only makes a buraco.
-				foreach (var run in bot.RunGroups[teamId].Runs.Where(r => !Rules.IsWild(card) || r.Cards.Count == 6))
+				var run = bot.RunGroups[teamId].Runs.FirstOrDefault(r => (!Rules.IsWild(card) || r.Cards.Count == 6) && Valid(r.Cards.Concat(new[] { card }).ToList(), new List<Card> { card }));
+				if (run != null)
 				{
-					if (Valid(run.Cards.Concat(new[] { card }).ToList(), new List<Card> { card }))
-					{
-						game.MeldExistingRequest(CurrentPlayerId, new List<int> { card.Id }, run.Id);
-						return !before.SequenceEqual(Hand);
-					}
-				}
-			}
-			foreach (var cards in Candidates(before))
-			{
-				if (Valid(cards, cards))
-				{
-					game.MeldNewRequest(CurrentPlayerId, cards.Select(c => c.Id).ToList());
+					game.MeldExistingRequest(CurrentPlayerId, new List<int> { card.Id }, run.Id);
 					return !before.SequenceEqual(Hand);
 				}
 			}
-			return false;
+			var cards = Candidates(before).FirstOrDefault(c => Valid(c, c));
+			if (cards != null)
+				game.MeldNewRequest(CurrentPlayerId, cards.Select(c => c.Id).ToList());
+			return !before.SequenceEqual(Hand);
 		}
 
-		private bool Valid(List<Card> run, List<Card> fromHand)
-		{
-			return bot.Rules.Check(run, out var type, out var clean, out var error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList());
-		}
+		private bool Valid(List<Card> run, List<Card> fromHand) =>
+			bot.Rules.Check(run, out var type, out var clean, out var error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList());
 
 		// Longest same-suit sequences of naturals (ace low or high) and groups of a rank.
 		private static IEnumerable<List<Card>> Candidates(List<Card> hand)
@@ -98,32 +93,22 @@ namespace Syvania.GameRules.GameRules
 			{
 				var byValue = new Dictionary<int, Card>();
 				foreach (var c in nat.Where(c => c.Suit == suit))
-				{
-					byValue[(int)c.Rank] = c;
-					if (c.Rank == CardRank.Ace)
-					{
-						byValue[14] = c;
-					}
-				}
+					byValue[c.Rank == CardRank.Ace ? 14 : (int)c.Rank] = byValue[(int)c.Rank] = c;
 				var seq = new List<Card>();
 				for (var v = 1; v <= 15; ++v)
 				{
 					if (byValue.ContainsKey(v) && !seq.Contains(byValue[v]))
-					{
 						seq.Add(byValue[v]);
-						continue;
-					}
-					if (seq.Count >= 3)
+					else
 					{
-						yield return seq;
+						if (seq.Count >= 3)
+							yield return seq;
+						seq = new List<Card>();
 					}
-					seq = new List<Card>();
 				}
 			}
 			foreach (var group in nat.GroupBy(c => c.Rank).Where(g => g.Count() >= 3))
-			{
 				yield return group.ToList();
-			}
 		}
 
 		// The other events need no answer.

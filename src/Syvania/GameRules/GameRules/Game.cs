@@ -58,9 +58,7 @@ namespace Syvania.GameRules.GameRules
 		{
 			app.SetupMatch_Dispatch(StartInfo());
 			var cards = Shuffle(false);
-			var drawn = new Dictionary<int, Card>();
-			for (var i = 0; i < Players.Count; ++i)
-				drawn[Players[i]] = cards[i];
+			var drawn = Players.ToDictionary(id => id, id => cards[Players.IndexOf(id)]);
 			dealer = drawn.OrderByDescending(kv => kv.Value.Rank == CardRank.Ace ? 14 : (int)kv.Value.Rank).First().Key;
 			app.DrawDealer_Dispatch(cards, drawn);
 			StartRound();

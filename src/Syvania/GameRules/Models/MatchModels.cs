@@ -26,8 +26,7 @@ namespace Syvania.GameRules.Models
 		public List<int> DistributionOrder = new List<int>();
 	}
 
-	// The table for a spectator: every card of the round is in stock (the stock's own cards first, in
-	// drawing order); the other lists and maps hold ids.
+	// For a spectator: stock holds every card of the round (the stock's own first), the rest are ids.
 	public class GameFullInfo
 	{
 		public MatchStartInfo matchStartInfo;

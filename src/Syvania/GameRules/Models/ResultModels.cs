@@ -9,10 +9,7 @@ namespace Syvania.GameRules.Models
 		public int Points;
 		public int MatchPoints;
 
-		public override string ToString()
-		{
-			return Points + " (" + (MatchPoints + Points) + ")";
-		}
+		public override string ToString() => Points + " (" + (MatchPoints + Points) + ")";
 	}
 
 	public class TeamRoundResult
@@ -26,11 +23,8 @@ namespace Syvania.GameRules.Models
 		public int RoundPoints;
 		public int TotalPoints;
 
-		public override string ToString()
-		{
-			return string.Format("runs {0}, buracos {1}, closing {2}, pot {3}, hand {4}: round {5}, total {6}",
-				RunPoints, BuracoPoints, ClosingPoints, PotPoints, HandPoints, RoundPoints, TotalPoints);
-		}
+		public override string ToString() =>
+			$"runs {RunPoints}, buracos {BuracoPoints}, closing {ClosingPoints}, pot {PotPoints}, hand {HandPoints}: round {RoundPoints}, total {TotalPoints}";
 	}
 
 	public class RoundResultModel
