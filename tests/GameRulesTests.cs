@@ -108,6 +108,16 @@ public class GameRulesTests
 		Assert.Equal(-100, theirs.PotPoints);
 		Assert.Equal(-g.Hands[1 - p].Cards.Sum(Rules.Points), theirs.HandPoints);
 		Assert.Equal(MatchResultCode.Win, end.PlayerMatchResults.First(r => r.PlayerId == p).Result);
+
+		// Italian closes with a dirty buraco too.
+		(g, rec) = New(0);
+		p = Draw(g);
+		team = g.Teams.First(t => t.PlayerIds.Contains(p));
+		team.PotTaken = true;
+		g.RunGroups[team.Id].Runs.Add(new Run { Id = 90, Type = RunType.Dirty, Cards = L("3H 4H 5H J* 7H 8H 9H") });
+		g.Hands[p].Cards = L("KS");
+		g.DiscardRequest(p, g.Hands[p].Cards[0].Id);
+		Assert.Equal(100, ((MatchResultModel)rec.Last("MatchEnd_Dispatch")[0]).TeamRoundResults.First(r => r.TeamId == team.Id).ClosingPoints);
 	}
 
 	[Fact]

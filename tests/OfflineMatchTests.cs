@@ -8,15 +8,31 @@ using Xunit;
 
 public class OfflineMatchTests
 {
-	[Fact]
-	public void MatchAgainstComputerPlaysToItsEnd()
+	static void Load(int players)
 	{
 		Engine.Reset();
 		Scenes.RegisterAll();
 		MatchApplication.Seed = 3;
-		PlayerPrefs.SetString("matchOptions", JsonWrapper.SerializeObject(new MatchOptions { Difficulty = 1, NumberOfPlayers = 4, PointsToWin = 0 }));
+		// As PlayAgainstComputerWindow stores them.
+		PlayerPrefs.SetString("matchOptions", JsonWrapper.SerializeObject(new MatchOptions { Difficulty = 1, NumberOfPlayers = (byte)players, PointsToWin = 0 }));
 		SceneManager.LoadScene("Match");
 		Engine.Frame();
+	}
+
+	[Fact]
+	public void ExitLeavesTheTable()
+	{
+		Load(2);
+		Engine.Wait(1);
+		Assert.True(Engine.Click("ExitButton"));
+		Engine.Frame();
+		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void MatchAgainstComputerPlaysToItsEnd()
+	{
+		Load(4);
 		var app = Object.FindObjectOfType<MatchApplication>();
 		var game = app.Game;
 		var refused = false;
