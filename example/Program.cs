@@ -11,7 +11,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.RegisterAll();
-		SceneManager.LoadScene(args.Length > 0 ? args[0] : "MainMenu");
+		SceneManager.LoadScene(args.Length > 0 ? args[0] : "Start");
 		Engine.Wait(0.1f);
 		string line;
 		while ((line = Console.ReadLine()) != null)

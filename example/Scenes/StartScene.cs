@@ -79,6 +79,7 @@ public static class StartScene
 			Kit.Button("OpenFrame" + i, canvas, () => f.StartFrame(f));
 			Label("Frame" + i, canvas, () => (f.IsActive ? "open" : "closed") + " order " + f.SortingOrder + (f.DisableUnderneath ? " disables underneath" : ""));
 		}
+		Kit.Button("MainMenuButton", canvas, () => UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu"));
 	}
 
 	static UnityEvent Event(UnityAction a) { var e = new UnityEvent(); e.AddListener(a); return e; }
