@@ -193,8 +193,7 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
 
     /// <summary>
     /// Plays the events one by one, each once the table has shown the one before, with the offline
-    /// match's waits: 1 s a player for the dealer draw, 0.2 s a dealt card and 0.1 s a pot card (and
-    /// margins), the round window's 10 s.
+    /// match's waits.
     /// </summary>
     private IEnumerator PlayPaced()
     {
@@ -208,9 +207,9 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
             var e = inbox.Dequeue();
             Play(e);
             var deal = e.Code == NetEventCode.SetupRoundEvent ? e.Arg<RoundStartInfo>(0) : null;
-            yield return new WaitForSeconds(deal != null ? 1 + deal.CardsNumber * deal.DistributionOrder.Count * 0.21f + 22 * 0.11f
-                : e.Code == NetEventCode.DrawDealerEvent ? e.Arg<Dictionary<int, Card>>(1).Count + 0.5f
-                : e.Code == NetEventCode.RoundResultsEvent ? 10.5f : 0);
+            yield return new WaitForSeconds(deal != null ? MatchApplication.DealTime(deal)
+                : e.Code == NetEventCode.DrawDealerEvent ? MatchApplication.DealerDrawTime(e.Arg<Dictionary<int, Card>>(1))
+                : e.Code == NetEventCode.RoundResultsEvent ? MatchApplication.RoundWindowTime : 0);
         }
     }
 
