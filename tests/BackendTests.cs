@@ -131,7 +131,7 @@ public class BackendTests
 		Lobby();
 		Open("FriendsListWindow");
 		Assert.Equal("Erin", Text("Friend3"));
-		Engine.Click("FriendsNext"); // (the last page's button turns off on the click)
+		Assert.True(Engine.Click("FriendsNext"));
 		Frames();
 		Assert.Equal("Grace", Text("Friend1"));
 		Assert.False(Engine.Find("FriendsNext").GetComponent<Button>().interactable);

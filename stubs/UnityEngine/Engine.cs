@@ -104,9 +104,9 @@ namespace UnityEngine
 			var g = Find(name);
 			if (!g) return false;
 			var b = g.GetComponent<Button>();
-			if (b) { if (b.interactable && b.enabled) b.onClick.Invoke(); return b.interactable && b.enabled; }
+			if (b) { var ok = b.interactable && b.enabled; if (ok) b.onClick.Invoke(); return ok; }
 			var t = g.GetComponent<Toggle>();
-			if (t) { if (t.interactable) t.isOn = t.group || !t.isOn; return t.interactable; }
+			if (t) { var ok = t.interactable; if (ok) t.isOn = t.group || !t.isOn; return ok; }
 			var hs = g.GetComponents<IPointerClickHandler>();
 			foreach (var h in hs) h.OnPointerClick(new PointerEventData(EventSystem.current));
 			return hs.Length > 0;
