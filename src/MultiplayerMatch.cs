@@ -10,7 +10,6 @@ using Syvania.GameRules.GameRules;
 using Syvania.GameRules.GameTypes;
 using Syvania.GameRules.Models;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The MultiplayerMatch scene's start. The master client runs the game and raises each dispatch as
@@ -279,7 +278,7 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
     public void ExitRequest()
     {
         Debug.Log("MultiplayerMatch.ExitRequest");
-        SceneManager.LoadScene(Scenes.Multiplayer);
+        ApplicationController.SwitchScene(Scenes.Multiplayer, false);
     }
 
     #endregion
