@@ -78,12 +78,14 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 
 	private static List<int> Ids(Run run) => run.Cards.Select(c => c.Id).ToList();
 
-	// Delays: a second a player for the dealer draw; the deal takes half a second, 0.2 s a card to
-	// each player and 0.1 s a pot card, each up to a frame more; GameClient shows the round window 10 s.
-	public void SetupMatch_Dispatch(MatchStartInfo info) => Send(c => c.SetupMatch(info), 0);
+	// Delays (the online match waits the same): a second a player for the dealer draw; the deal takes
+	// half a second, 0.2 s a card to each player and 0.1 s a pot card, each up to a frame more;
+	// GameClient shows the round window 10 s.
 	public static float DealerDrawTime(Dictionary<int, Card> drawn) => drawn.Count + 0.5f;
 	public static float DealTime(RoundStartInfo info) => 1f + info.CardsNumber * info.DistributionOrder.Count * 0.24f + 22 * 0.14f;
 	public const float RoundWindowTime = 10.5f;
+
+	public void SetupMatch_Dispatch(MatchStartInfo info) => Send(c => c.SetupMatch(info), 0);
 	public void DrawDealer_Dispatch(List<Card> cards, Dictionary<int, Card> drawn) => Send(c => c.DrawDealer(cards, drawn), DealerDrawTime(drawn));
 	public void SetupRound_Dispatch(RoundStartInfo info) => Send(c => c.SetupRound(info), DealTime(info));
 	public void RoundResults_Dispatch(RoundResultModel model) => Send(c => c.RoundResults(model), RoundWindowTime);
