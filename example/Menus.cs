@@ -46,8 +46,16 @@ public static class Menus
 		return Window<PlainWindow>(mm, name, w =>
 		{
 			Kit.Text(name + "Title", w.gameObject, name);
-			Kit.Button(name + "Back", w.gameObject, w.OnBackPressed);
+			Back(w);
 		});
+	}
+
+	/// <summary>
+	/// The window's back button, named after it ("NameBack").
+	/// </summary>
+	public static Button Back(WindowBase w)
+	{
+		return Kit.Button(w.name + "Back", w.gameObject, w.OnBackPressed);
 	}
 
 	/// <summary>

@@ -21,7 +21,7 @@ public static class ProfileWindows
 			Kit.Button("ProfileAvatarButton", o, w.AvatarClicked);
 			Kit.Button("ProfilePlayNowButton", o, w.PlayNowClicked);
 			Kit.Button("ProfileGetVipButton", o, w.GetVipClicked);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<PlayerProfileWindow2>(mm, "PlayerProfileWindow2", w =>
 		{
@@ -35,7 +35,7 @@ public static class ProfileWindows
 			Kit.Set(w, "giftsView", Tab<ProfileTabView>("Profile2GiftsTab", o, "Gifts"));
 			Kit.Button("Profile2PlayNowButton", o, w.PlayNowClicked);
 			Kit.Button("Profile2GetVipButton", o, w.GetVipClicked);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<FriendsListWindow>(mm, "FriendsListWindow", w =>
 		{
@@ -43,7 +43,7 @@ public static class ProfileWindows
 			w.ItemTemplate = Row("FriendTemplate", w.gameObject);
 			w.PrevButton = Kit.Button("FriendsPrev", w.gameObject);
 			w.NextButton = Kit.Button("FriendsNext", w.gameObject);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<MessagesWindow>(mm, "MessagesWindow", w =>
 		{
@@ -54,7 +54,7 @@ public static class ProfileWindows
 			w.MessageTemplate = Kit.Add<Text>("MessageTemplate", o, null, false);
 			w.NewMessageInputField = Kit.Input("NewMessageInput", o);
 			w.SendButton = Kit.Button("MessagesSendButton", o);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<RankingTableWindow>(mm, "RankingTableWindow", w =>
 		{
@@ -65,7 +65,7 @@ public static class ProfileWindows
 			w.DailyButton = Kit.Button("DailyButton", o);
 			w.MonthlyButton = Kit.Button("MonthlyButton", o);
 			w.GlobalButton = Kit.Button("GlobalButton", o);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<OtherPlayerProfileWindow2>(mm, "OtherPlayerProfileWindow2", w =>
 		{
@@ -74,7 +74,7 @@ public static class ProfileWindows
 			Kit.Set(w, "generalView", General<ProfileTabView>("Other2GeneralTab", o));
 			Kit.Set(w, "cupsView", Tab<ProfileTabView>("Other2CupsTab", o, "Stats"));
 			Kit.Set(w, "giftsView", Tab<ProfileTabView>("Other2GiftsTab", o, "Gifts"));
-			Back(w);
+			Menus.Back(w);
 		});
 		// The host's way to a player by id.
 		var id = Kit.Input("UserIdInput", mm.gameObject);
@@ -90,13 +90,13 @@ public static class ProfileWindows
 		var gift = Menus.Window<MakeGiftWindow>(mm, "MakeGiftWindow", w =>
 		{
 			w.GiftButtons = new[] { "rose", "cake", "champagne" }.Select(g => Kit.Button(g, w.gameObject)).ToArray();
-			Back(w);
+			Menus.Back(w);
 		});
 		var send = Menus.Window<SendMessageWindow>(mm, "SendMessageWindow", w =>
 		{
 			w.MessageInputField = Kit.Input("SendMessageInput", w.gameObject);
 			w.SendButton = Kit.Button("SendMessageSendButton", w.gameObject);
-			Back(w);
+			Menus.Back(w);
 		});
 		Menus.Window<OtherPlayerProfileWindow>(mm, "OtherPlayerProfileWindow", w =>
 		{
@@ -110,7 +110,7 @@ public static class ProfileWindows
 			w.SendMessageButton = Kit.Button("SendMessageButton", o);
 			w.AskFriendshipButton = Kit.Button("AskFriendshipButton", o);
 			w.AddToBlacklistButton = Kit.Button("AddToBlacklistButton", o);
-			Back(w);
+			Menus.Back(w);
 		});
 		return gift;
 	}
@@ -129,10 +129,5 @@ public static class ProfileWindows
 	static Button Row(string name, GameObject parent)
 	{
 		return Kit.Add<Button>(name, parent, b => { Kit.Text("Name", b.gameObject); Kit.Button("Delete", b.gameObject); }, false);
-	}
-
-	static void Back(WindowBase w)
-	{
-		Kit.Button(w.name + "Back", w.gameObject, w.OnBackPressed);
 	}
 }
