@@ -70,7 +70,7 @@ namespace Syvania.Common.UI
 			var row = Instantiate(template, list);
 			row.gameObject.name = name;
 			row.gameObject.SetActive(true);
-			row.GetComponentInChildren<Text>().text = text;
+			row.GetComponentInChildren<Text>(true).text = text;
 			return row;
 		}
 
