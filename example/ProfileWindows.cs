@@ -1,6 +1,5 @@
 using System.Linq;
 using BelveTo.UI;
-using Syvania.Common.Services;
 using Syvania.Common.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -81,7 +80,6 @@ public static class ProfileWindows
 		Kit.Button("OpenOtherProfile", mm.gameObject, () => mm.OpenWindowWith("OtherPlayerProfileWindow", id.text));
 		Kit.Button("OpenOtherProfile2", mm.gameObject, () => mm.OpenWindowWith("OtherPlayerProfileWindow2", id.text));
 		Menus.Opener(mm, "OpenProfile2", "PlayerProfileWindow2");
-		ServiceController.Instance.GetMyProfileService().DownloadProfile();
 	}
 
 	// OtherPlayerProfileWindow with its message and gift windows (also in the match scene).

@@ -11,16 +11,16 @@ public class BackendTests
 {
 	const string Alice = "A11CE00000000001", Bob = "B0B0000000000002", Heidi = "4E1D100000000008";
 
-	/// <summary>Signed in as alice of the data file, in the lobby.</summary>
+	/// <summary>Signed in as alice of the data file through the sign-in window, in the lobby.</summary>
 	static void Lobby(bool vip = false)
 	{
-		Engine.Reset();
-		Scenes.RegisterAll();
 		TitleServer.Reset();
 		TitleServer.SetVip(Alice, vip);
-		PlayFabClientAPI.LoginWithPlayFab(new LoginWithPlayFabRequest { Username = "alice", Password = "alice123" }, r => BackendAPI.UserId = r.PlayFabId, null);
-		Engine.Frame();
-		SceneManager.LoadScene("Multiplayer");
+		SignInTests.Start();
+		Engine.Type("NameInput", "alice");
+		Engine.Type("PasswordInput", "alice123");
+		Engine.Click("LoginButton");
+		Assert.True(SignInTests.Until(SignInTests.InLobby));
 		Frames();
 	}
 
@@ -140,6 +140,19 @@ public class BackendTests
 		Assert.Null(Engine.Find("Friend1"));
 		Click("Friend0");
 		Assert.Equal("Frank", Text("DisplayName"));
+	}
+
+	[Fact]
+	public void FriendsShowTheirRowsWhenOpenedAgain()
+	{
+		Lobby();
+		for (int i = 0; i < 2; i++)
+		{
+			Click("OptionsButton");
+			Click("FriendsButton");
+			Assert.Equal("Bob", Text("Friend0"));
+			Click("FriendsListWindowBack");
+		}
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ public class SignInTests : IDisposable
 		Environment.SetEnvironmentVariable("GREEN_SERVER", null);
 	}
 
-	static void Start(string photon = null)
+	internal static void Start(string photon = null)
 	{
 		Environment.SetEnvironmentVariable("PHOTON_SERVER", photon ?? "localhost:" + photonPort);
 		Environment.SetEnvironmentVariable("GREEN_SERVER", "localhost:" + greenPort);
@@ -38,7 +38,7 @@ public class SignInTests : IDisposable
 	}
 
 	/// <summary>Runs frames in real time (the servers answer from their threads) until done, at most 5 s.</summary>
-	static bool Until(Func<bool> done)
+	internal static bool Until(Func<bool> done)
 	{
 		var clock = Stopwatch.StartNew();
 		while (!done() && clock.ElapsedMilliseconds < 5000)
@@ -49,7 +49,7 @@ public class SignInTests : IDisposable
 		return done();
 	}
 
-	static bool InLobby() => SceneManager.GetActiveScene().name == "Multiplayer" && PhotonNetwork.connected;
+	internal static bool InLobby() => SceneManager.GetActiveScene().name == "Multiplayer" && PhotonNetwork.connected;
 
 	static string Message() => Engine.Find("MessageText")?.GetComponent<Text>().text;
 

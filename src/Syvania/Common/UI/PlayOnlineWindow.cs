@@ -154,6 +154,7 @@ namespace Syvania.Common.UI
             VelviRix.GreenClient.Instance.ConnectedToGreen -= this.Instance_ConnectedToGreen;
             VelviRix.GreenClient.Instance.DisconnectedFromGreen -= this.Instance_DisconnectedFromGreen;
 
+            ServiceController.Instance.GetMyProfileService().DownloadProfile();
             ApplicationController.SwitchScene("Multiplayer", false);
         }
 
