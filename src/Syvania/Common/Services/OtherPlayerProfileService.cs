@@ -26,6 +26,9 @@ namespace Syvania.Common.Services
 			}, error =>
 			{
 				Debug.LogError(GetType().Name + " " + error.Message);
+				// The earlier player's profile is not this one's.
+				PlayerProfile = null;
+				PlayerProfileUpdated?.Invoke(PlayerProfile);
 				ProfileOperationFailed?.Invoke();
 			});
 		}
