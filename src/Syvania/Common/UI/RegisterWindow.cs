@@ -7,7 +7,8 @@ using Utils;
 namespace Syvania.Common.UI
 {
     /// <summary>
-    /// Registers a PlayFab account; it then signs in through PlayOnlineWindow.
+    /// Registers a PlayFab account, then closes and shows the welcome text; the user signs in with the
+    /// new name through PlayOnlineWindow.
     /// </summary>
     public class RegisterWindow : WindowBase
     {
