@@ -65,6 +65,17 @@ namespace Scripts.Network
             this.OnCustomAuthenticationFailed(cause.ToString());
         }
 
+        /// <summary>
+        /// A connection lost before the sign-in was answered fails it too.
+        /// </summary>
+        public override void OnDisconnectedFromPhoton()
+        {
+            if (this.onConnected != null)
+            {
+                this.OnCustomAuthenticationFailed("disconnected");
+            }
+        }
+
         public override void OnCustomAuthenticationFailed(string debugMessage)
         {
             Debug.Log("PhotonNet: connection failed: " + debugMessage);
