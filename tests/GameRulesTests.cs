@@ -121,6 +121,20 @@ public class GameRulesTests
 	}
 
 	[Fact]
+	public void MeldThatMakesTheFirstBuracoIsTakenAndTheLastCardCloses()
+	{
+		var (g, rec) = New(1);
+		var p = Draw(g);
+		var team = g.Teams.First(t => t.PlayerIds.Contains(p));
+		team.PotTaken = true;
+		g.RunGroups[team.Id].Runs.Add(new Run { Id = 90, Type = RunType.Plain, Cards = L("3H 4H 5H 6H 7H 8H") });
+		g.Hands[p].Cards = L("9H KS");
+		g.MeldExistingRequest(p, Ids(g.Hands[p].Cards.Take(1).ToList()), 90);
+		g.DiscardRequest(p, g.Hands[p].Cards.Single().Id);
+		Assert.Equal(100, ((MatchResultModel)rec.Last("MatchEnd_Dispatch")[0]).TeamRoundResults.First(r => r.TeamId == team.Id).ClosingPoints);
+	}
+
+	[Fact]
 	public void Pots()
 	{
 		var (g, rec) = New(0);

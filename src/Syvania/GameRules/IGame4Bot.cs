@@ -13,6 +13,6 @@ namespace Syvania.GameRules
         Rules Rules { get; }
         List<Team> Teams { get; }
 
-        bool CheckBeforeMeld(int id, List<Card> remainingCards);
+        bool CheckBeforeMeld(int id, List<Card> remainingCards, Run run = null, RunType melded = RunType.None);
     }
 }

@@ -19,7 +19,7 @@ namespace Syvania.GameRules
         Rules Rules { get; }
 
         List<Team> Teams { get; }
-        bool CheckBeforeMeld(int id, List<Card> remainingCards);
+        bool CheckBeforeMeld(int id, List<Card> remainingCards, Run run = null, RunType melded = RunType.None);
 
         void BotTakeStockRequest(int playerId);
 

@@ -69,7 +69,7 @@ namespace Syvania.GameRules.GameRules
 			foreach (var card in before.OrderBy(Rules.IsWild))
 			{
 				// A wildcard only makes a buraco.
-				var run = bot.RunGroups[teamId].Runs.FirstOrDefault(r => (!Rules.IsWild(card) || r.Cards.Count == 6) && Valid(r.Cards.Concat(new[] { card }).ToList(), new List<Card> { card }));
+				var run = bot.RunGroups[teamId].Runs.FirstOrDefault(r => (!Rules.IsWild(card) || r.Cards.Count == 6) && Valid(r.Cards.Concat(new[] { card }).ToList(), new List<Card> { card }, r));
 				if (run != null)
 				{
 					game.MeldExistingRequest(CurrentPlayerId, new List<int> { card.Id }, run.Id);
@@ -82,8 +82,9 @@ namespace Syvania.GameRules.GameRules
 			return !before.SequenceEqual(Hand);
 		}
 
-		private bool Valid(List<Card> run, List<Card> fromHand) =>
-			bot.Rules.Check(run, out var type, out var clean, out var error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList());
+		// The game's own check, onto the team run where the meld extends one.
+		private bool Valid(List<Card> run, List<Card> fromHand, Run onto = null) =>
+			bot.Rules.Check(run, out var type, out var clean, out var error) != null && bot.CheckBeforeMeld(CurrentPlayerId, Hand.Except(fromHand).ToList(), onto, type);
 
 		// Longest same-suit sequences of naturals (ace low or high) and groups of a rank.
 		private static IEnumerable<List<Card>> Candidates(List<Card> hand)

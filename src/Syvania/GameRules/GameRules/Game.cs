@@ -128,26 +128,27 @@ namespace Syvania.GameRules.GameRules
 
 		private bool PotFree(Team team) => !team.PotTaken && pots.Count > 0;
 
-		// Why the team can't close now with this last card; null when it can.
-		private L10nKeys? CloseError(Team team, Card last)
+		// Why the team can't close with this last card, its runs as they are or with a meld of type
+		// melded (in place of run, where that meld extends it); null when it can.
+		private L10nKeys? CloseError(Team team, Card last, Run run = null, RunType melded = RunType.None)
 		{
 			var clean = type.NeedCleanBuracoToEndGame;
-			if (!RunGroups[team.Id].Runs.Any(r => Rules.IsBuraco(r.Type, clean)))
+			if (!Rules.IsBuraco(melded, clean) && !RunGroups[team.Id].Runs.Any(r => r != run && Rules.IsBuraco(r.Type, clean)))
 				return clean ? L10nKeys.you_dont_have_clean_buraco : L10nKeys.you_dont_have_buraco;
 			return Rules.IsWild(last) ? L10nKeys.you_cant_leave_with_wildcard : (L10nKeys?)null;
 		}
 
 		// Without a pot to take, a hand keeps a card, and a last card the team can close with.
-		private L10nKeys? MeldError(int id, List<Card> remainingCards)
+		private L10nKeys? MeldError(int id, List<Card> remainingCards, Run run = null, RunType melded = RunType.None)
 		{
 			var team = TeamOf(id);
 			if (PotFree(team))
 				return null;
 			return remainingCards.Count == 0 ? L10nKeys.you_have_only_one_card_in_hand
-				: remainingCards.Count == 1 ? CloseError(team, remainingCards[0]) : null;
+				: remainingCards.Count == 1 ? CloseError(team, remainingCards[0], run, melded) : null;
 		}
 
-		public bool CheckBeforeMeld(int id, List<Card> remainingCards) => MeldError(id, remainingCards) == null;
+		public bool CheckBeforeMeld(int id, List<Card> remainingCards, Run run = null, RunType melded = RunType.None) => MeldError(id, remainingCards, run, melded) == null;
 
 		public void MatchInitRequest()
 		{
@@ -243,7 +244,7 @@ namespace Syvania.GameRules.GameRules
 				remaining.AddRange(DiscardPile.Cards.Take(DiscardPile.Cards.Count - 1));
 			}
 			var sorted = Rules.Check(run == null ? cards : run.Cards.Concat(cards).ToList(), out var runType, out var clean, out var error);
-			error = sorted == null ? error : MeldError(senderId, remaining);
+			error = sorted == null ? error : MeldError(senderId, remaining, run, runType);
 			if (sorted == null || error != null)
 			{
 				if (error != null)
