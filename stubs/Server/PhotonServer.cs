@@ -1,5 +1,5 @@
 // Stand-in for the Photon Cloud's room and event server, for the PUN client stand-in
-// (stubs/Photon): custom authentication with the PlayFab-issued token, rooms matched by their
+// (stubs/Photon): custom authentication that takes any token that is not empty, rooms matched by their
 // properties and size, created, joined and left (master: the first player remaining), events
 // relayed to their receivers, and the master's scene loads for the room.
 using System;

@@ -9,7 +9,8 @@ using Utils;
 namespace Syvania.Common.UI
 {
     /// <summary>
-    /// The local player's match result and the teams' totals, with a button back to the menu scene.
+    /// The local player's match result and the teams' totals, with a button that leaves the match as
+    /// ExitButton does: back to the scene it was started from.
     /// </summary>
     public class MatchResultWindow : MonoBehaviour
     {
@@ -19,7 +20,7 @@ namespace Syvania.Common.UI
 
         private void Awake()
         {
-            MenuButton.onClick.AddListener(() => ApplicationController.SwitchScene("MainMenu", false));
+            MenuButton.onClick.AddListener(() => FindObjectOfType<GameClient>().OnBtnExitClick());
         }
 
         public void SetupAndShow(List<PlayerMatchResult> playerMatchResults, List<TeamRoundResult> teamRoundResults, int currentPlayerId)
