@@ -10,10 +10,12 @@ using Newtonsoft.Json.Linq;
 using Scripts.Network.Events;
 using Scripts.UI;
 using StandIn;
+using Syvania.Common.Models;
 using Syvania.Common.Network;
 using Syvania.GameRules;
 using Syvania.GameRules.Models;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -77,21 +79,39 @@ public class OnlineMatchTests
 
 	static int Cards(GameClient table, int playerId) => table.handViews[playerId].gameObject.GetComponentsInChildren<CardView>().Length;
 
-	[Fact]
-	public void RequestReachesTheMastersGameAndItsEventTheOtherTable()
+	static void Click(string name)
+	{
+		Assert.True(Engine.Click(name), name);
+		Engine.Frame();
+	}
+
+	/// <summary>Ann plays now from the lobby (a first search cancelled) and bob joins her room: both tables are dealt.</summary>
+	static (Raw, GameClient) Match()
 	{
 		Connect("ann");
-		Kit.Add<Matchmacker>("Matchmacker").FindMatch(new MatchOptions { GameType = 1, NumberOfPlayers = 2 });
+		SceneManager.LoadScene("Multiplayer");
+		Engine.Frame();
+		foreach (var name in new[] { "PlayNowButton", "RoyalToggle", "Players2Toggle", "PlayNowPlayButton", "MessageBoxCancel" })
+			Click(name);
+		Assert.True(Until(() => Engine.Find("Info") == null) && !PhotonNetwork.inRoom);
+		Click("PlayNowPlayButton");
 		Assert.True(Until(() => PhotonNetwork.inRoom));
 		var bob = new Raw("bob");
 		bob.Send(new { op = "random", props = Props(1), max = 2 });
 		Assert.True(Until(() => PhotonNetwork.OnEventCall != null));
 		bob.Raise(NetEventCode.MatchInitRequest, 2);
 		var table = UnityEngine.Object.FindObjectOfType<GameClient>();
+		Assert.True(Until(() => bob.Event(NetEventCode.ActivateFirstEvent) != null && Cards(table, PhotonNetwork.player.ID) == 11));
+		return (bob, table);
+	}
+
+	[Fact]
+	public void RequestReachesTheMastersGameAndItsEventTheOtherTable()
+	{
+		var (bob, table) = Match();
 
 		// Whoever starts, bob's stock request comes once his turn is shown.
 		var ann = PhotonNetwork.player.ID;
-		Assert.True(Until(() => bob.Event(NetEventCode.ActivateFirstEvent) != null && Cards(table, ann) == 11));
 		var match = UnityEngine.Object.FindObjectOfType<MultiplayerMatch>();
 		if (bob.Event(NetEventCode.ActivateFirstEvent).Arg<int>(0) == ann)
 		{
@@ -107,6 +127,22 @@ public class OnlineMatchTests
 		// Bob leaves: the match ends at ann's table.
 		bob.Send(new { op = "leave" });
 		Assert.True(Until(() => table.matchResultWindow.gameObject.activeSelf));
+	}
+
+	[Fact]
+	public void ChatWindowSendsATextAndAnEmoticonToTheRoom()
+	{
+		var (bob, table) = Match();
+		Click("ChatButton");
+		Engine.Type("ChatInput", "Hello");
+		Click("ChatSendButton");
+		Click("ChatSendButton"); // the input is empty again: nothing is sent
+		Click("smile");
+		Assert.True(Until(() => bob.Event(NetEventCode.ShowEmoticonEvent) != null));
+		var message = bob.Event(NetEventCode.ShowChatMessageEvent).Arg<GameChatMessageModel>(0);
+		Assert.Equal((PhotonNetwork.player.ID, "Hello"), (message.PlayerId, message.Message));
+		Assert.Equal("smile", bob.Event(NetEventCode.ShowEmoticonEvent).Arg<EmojiModel>(0).EmojiId);
+		Assert.True(Until(() => Engine.Find("Player0").transform.Find("Chat").GetComponent<UnityEngine.UI.Text>().text == "Hello"));
 	}
 
 	[Fact]

@@ -54,4 +54,14 @@ namespace Scripts.Network.Events
     {
         public MakeGiftEvent(GameMakeGiftModel gift) : base(NetEventCode.MakeGiftEvent, gift) { }
     }
+
+    public class ShowChatMessageEvent : NetEvent
+    {
+        public ShowChatMessageEvent(GameChatMessageModel message) : base(NetEventCode.ShowChatMessageEvent, message) { }
+    }
+
+    public class ShowEmoticonEvent : NetEvent
+    {
+        public ShowEmoticonEvent(EmojiModel emoji) : base(NetEventCode.ShowEmoticonEvent, emoji) { }
+    }
 }
