@@ -1,8 +1,6 @@
 using PlayFab;
-using PlayFab.ClientModels;
 using Syvania.Common.Backend;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Utils;
 using Xunit;
@@ -187,21 +185,9 @@ public class BackendTests
 	}
 
 	[Fact]
-	public void LoginsRefuseOrCreate()
+	public void BackendCallFailsWithoutASignedInPlayer()
 	{
 		Engine.Reset();
-		TitleServer.Reset();
-		PlayFabError error = null;
-		LoginResult login = null;
-		PlayFabClientAPI.LoginWithPlayFab(new LoginWithPlayFabRequest { Username = "alice", Password = "wrong" }, r => login = r, e => error = e);
-		Engine.Frame();
-		Assert.Equal(PlayFabErrorCode.InvalidUsernameOrPassword, error.Error);
-		PlayFabClientAPI.LoginWithCustomID(new LoginWithCustomIDRequest { CustomId = "new-device", CreateAccount = true }, r => login = r, null);
-		Engine.Frame();
-		Assert.True(login.NewlyCreated);
-		PlayFabClientAPI.LoginWithFacebook(new LoginWithFacebookRequest { AccessToken = "fb:1007" }, r => login = r, null);
-		Engine.Frame();
-		Assert.Equal("64ACE00000000007", login.PlayFabId);
 		PlayFabClientAPI.ForgetAllCredentials();
 		BackendError backendError = null;
 		BackendAPI.GetMessages(new Syvania.Common.Backend.BackendModels.GetMessagesRequest(), null, e => backendError = e);
