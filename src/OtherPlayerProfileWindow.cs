@@ -167,7 +167,12 @@ public class OtherPlayerProfileWindow : WindowBase, IPlayerProfileWindow
 
     void MakeGiftBtnClicked()
     {
-        // Relies on playerProfile having been delivered through Refresh first.
+        // Nothing to gift to until this player's profile has been delivered through Refresh.
+        if (playerProfile == null)
+        {
+            return;
+        }
+
         MakeGiftWindow.Open(new MakeGiftPresenter(MakeGiftWindow, playerProfile.UserId));
     }
 
@@ -239,11 +244,11 @@ public class OtherPlayerProfileWindow : WindowBase, IPlayerProfileWindow
     }
 
     /// <summary>
-    /// Only Ok sends the like. Cancel does nothing.
+    /// Only Ok sends the like, once this player's profile has arrived. Cancel does nothing.
     /// </summary>
     private void OnLikeQuestion(MessageWindowResult result)
     {
-        if (result == MessageWindowResult.Ok)
+        if (result == MessageWindowResult.Ok && playerProfile != null)
         {
             SetLike(playerProfile.UserId);
         }
@@ -266,11 +271,12 @@ public class OtherPlayerProfileWindow : WindowBase, IPlayerProfileWindow
     }
 
     /// <summary>
-    /// Old tab content is hidden before the new presenter starts, so the previous player's data is
-    /// not visible while the new profile loads.
+    /// Old tab content and profile are dropped before the new presenter starts, so the previous
+    /// player's data is neither shown nor acted on while the new profile loads.
     /// </summary>
     private void OpenProfile(string userId)
     {
+        playerProfile = null;
         HideContent();
         presenter = new OtherPlayerProfilePresenter(this, userId);
         Open();

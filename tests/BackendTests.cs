@@ -83,8 +83,12 @@ public class BackendTests
 		Box(L10nMessages.VipOnlyFeature());
 		Assert.NotNull(Engine.Find("VipSubscriptionWindow"));
 		Click("OtherPlayerProfileWindowBack");
-		OpenOther(Bob);
-		Click("AskFriendshipButton");
+		// Before Bob's profile arrives: Heidi's is neither shown nor gifted to, and friendship goes to Bob.
+		Engine.Type("UserIdInput", Bob);
+		foreach (var name in new[] { "OpenOtherProfile", "OtherStatsToggle", "MakeGiftButton", "AskFriendshipButton" })
+			Assert.True(Engine.Click(name), name);
+		Assert.Null(Engine.Find("OtherStatsTab"));
+		Assert.Null(Engine.Find("MakeGiftWindow"));
 		Box(Tr(L10nKeys.confirm_request_friendship));
 		Box(Tr(L10nKeys.user_is_already_friend));
 	}

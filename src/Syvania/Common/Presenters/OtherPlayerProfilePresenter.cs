@@ -28,9 +28,10 @@ namespace Syvania.Common.Presenters {
 			// Subscribed before DownloadProfile, so the update raised by that download is not
 			// missed.
 			playerProfileService.PlayerProfileUpdated += ProfileService_ProfileChanged;
-			// Takes whatever profile the shared service holds now; it is replaced when
-			// PlayerProfileUpdated fires.
-			otherPlayerProfile = playerProfileService.PlayerProfile;
+			// Takes the profile the shared service holds now only when it is this player's; it is
+			// replaced when PlayerProfileUpdated fires.
+			var profile = playerProfileService.PlayerProfile;
+			otherPlayerProfile = profile != null && profile.UserId == userId ? profile : null;
 			playerProfileService.DownloadProfile(userId);
 		}
 		#endregion
@@ -81,7 +82,11 @@ namespace Syvania.Common.Presenters {
 			// VIP status is read from the local player's own profile, not from the viewed one.
 			if (profile.PlayerProfile.VipStatus)
 			{
-				view.OpenSendMessage(otherPlayerProfile);
+				// The receiver is known once this player's profile has arrived.
+				if (otherPlayerProfile != null)
+				{
+					view.OpenSendMessage(otherPlayerProfile);
+				}
 			}
 			else
 			{
@@ -106,9 +111,8 @@ namespace Syvania.Common.Presenters {
 		{
 			if (result == MessageWindowResult.Ok)
 			{
-				// Uses the profile delivered by the service, not the userId passed to the
-				// constructor.
-				AskFriendshipRequest request = new AskFriendshipRequest() { UserId = otherPlayerProfile.UserId };
+				// Uses the userId passed to the constructor, which is known before the profile arrives.
+				AskFriendshipRequest request = new AskFriendshipRequest() { UserId = userId };
 				BackendAPI.AskFriendship(request, OnAskFriendResult, OnError);
 			}
 		}
@@ -167,7 +171,7 @@ namespace Syvania.Common.Presenters {
 		{			
 			if (result == MessageWindowResult.Ok)
 			{
-				AddToBlackListRequest request = new AddToBlackListRequest() { UserId = otherPlayerProfile.UserId };
+				AddToBlackListRequest request = new AddToBlackListRequest() { UserId = userId };
 				BackendAPI.AddToBlacklist(request, OnAddToBlacklist, OnError);
 			}
 		}
