@@ -163,6 +163,7 @@ public class BackendTests
 		Lobby();
 		Open("MessagesWindow");
 		Assert.Equal("Carol", Text("Conversation1"));
+		Click("MessagesSendButton"); // no conversation selected: nothing is sent
 		Click("Conversation0");
 		Assert.Equal("Me: Sure, at nine.", Text("Message1"));
 		Assert.Equal("Bob: See you there.", Text("Message2"));
@@ -171,6 +172,12 @@ public class BackendTests
 		Engine.Type("NewMessageInput", "Bring cards");
 		Click("MessagesSendButton");
 		Assert.Equal("Me: Bring cards", Text("Message3"));
+		Click("MessagesWindowBack");
+		Open("MessagesWindow");
+		Engine.Type("NewMessageInput", "Again");
+		Click("MessagesSendButton"); // reopened: no conversation selected again
+		Click("Conversation0");
+		Assert.Null(Engine.Find("Message4"));
 	}
 
 	[Fact]

@@ -58,6 +58,11 @@ namespace Syvania.Common.Presenters
 
 		private void View_SendButtonClicked()
 		{
+			// Sending needs a conversation to answer in.
+			if (selectedConversation == null)
+			{
+				return;
+			}
 			SendMessageRequest request = new SendMessageRequest() {  ReceiverId = selectedConversation.UserId, DisplayName = selectedConversation.OtherName, Message = view.NewMessageInputField.text };
 			BackendAPI.SendMessage(request, OnSendMessage, OnBackendError);
 		}
@@ -66,6 +71,7 @@ namespace Syvania.Common.Presenters
 		{
 			view.ConversationItemSelected -= View_ConversationItemSelected;
 			view.ConversationItemDeleteClicked -= View_ConversationItemDeleteClicked;
+			view.SendButtonClicked -= View_SendButtonClicked;
 		}
 
 		public void Show()
@@ -87,6 +93,7 @@ namespace Syvania.Common.Presenters
 			// -1 means no conversation is selected, and GetMessagesOfConversation then returns an
 			// empty list.
 			currentConversationItemId = -1;		
+			selectedConversation = null;
 		}
 
 		public void Run()

@@ -25,13 +25,11 @@ namespace Syvania.Common.UI
 		public event Action SendButtonClicked;
 
 		private MessagesPresenter presenter;
-		private bool conversationSelected;
 
 		protected override void OnSetup()
 		{
 			base.OnSetup();
-			// Sending needs a conversation to answer in.
-			SendButton.onClick.AddListener(() => { if (conversationSelected) SendButtonClicked?.Invoke(); });
+			SendButton.onClick.AddListener(() => SendButtonClicked?.Invoke());
 			presenter = new MessagesPresenter(this);
 		}
 
@@ -49,11 +47,7 @@ namespace Syvania.Common.UI
 			{
 				var data = item;
 				var row = FriendsListWindow.AddRow(ConversationList, ConversationTemplate, "Conversation" + data.Id, data.Conversation.OtherName);
-				row.onClick.AddListener(() =>
-				{
-					conversationSelected = true;
-					ConversationItemSelected?.Invoke(data);
-				});
+				row.onClick.AddListener(() => ConversationItemSelected?.Invoke(data));
 				var delete = row.transform.Find("Delete");
 				delete.gameObject.name = "DeleteConversation" + data.Id;
 				delete.GetComponent<Button>().onClick.AddListener(() => ConversationItemDeleteClicked?.Invoke(data));
