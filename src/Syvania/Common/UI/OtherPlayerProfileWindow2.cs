@@ -73,7 +73,8 @@ namespace Syvania.Common.UI
 
 			playerProfileService.PlayerProfileUpdated += ProfileService_ProfileChanged;
 			// userId is set by OpenWith before Open. The profile arrives later through
-			// PlayerProfileUpdated.
+			// PlayerProfileUpdated; until then the previous player's is not shown.
+			profile = null;
 			playerProfileService.DownloadProfile(userId);
 
 			tabsRadioGroup.ResetToggles();
