@@ -114,7 +114,7 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
     /// The player shown in the first seat. This is the local player, or, for a spectator, the first
     /// player in the match list. Activate plays the loaded clip only on that player's turn.
     /// </summary>
-    private int the_playerId;
+    private int firstSeatPlayerId;
 
     public void Setup(IGame game, int thisPlayerId, bool isSpectator, GameTypeModel gameTypeModel, MatchOptions matchOptions)
     {
@@ -195,35 +195,35 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
         }
 
         // Any other turn-time option leaves the interval at 0.
-        var ti = 0;
+        var turnInterval = 0;
         switch ((TurnTimeOption)msInfo.TrunInterval)
         {
             case TurnTimeOption.T45:
-                ti = 45;
+                turnInterval = 45;
                 break;
             case TurnTimeOption.T30:
-                ti = 30;
+                turnInterval = 30;
                 break;
             case TurnTimeOption.T15:
-                ti = 15;
+                turnInterval = 15;
                 break;
         }
 
-        the_playerId = playersList[0].Id;
+        firstSeatPlayerId = playersList[0].Id;
         // HandViews and PlayerViews must hold at least as many entries as there are players.
         for (var i = 0; i < playersList.Count(); ++i)
         {
             handViews.Add(playersList[i].Id, HandViews[i]);
             playerViews.Add(playersList[i].Id, PlayerViews[i]);
             PlayerViews[i].Setup(playersList[i]);
-            PlayerViews[i].TurnInterval = ti;
+            PlayerViews[i].TurnInterval = turnInterval;
         }
 
         // A spectator watches from team 0's side. Team ids are taken to be only 0 and 1.
         var playerTeamId = isSpectator ? 0 : Player.TeamId;
         var nonPlayerTeamId = playerTeamId == 0 ? 1 : 0;
-        var pTeam = msInfo.Players.Where(plz => plz.TeamId == playerTeamId).ToList();
-        var nonpTeam = msInfo.Players.Where(ple => ple.TeamId != playerTeamId).ToList();
+        var pTeam = msInfo.Players.Where(p => p.TeamId == playerTeamId).ToList();
+        var nonpTeam = msInfo.Players.Where(p => p.TeamId != playerTeamId).ToList();
 
         // Only the local team's run area takes clicks. A spectator gets none.
         RunGroupView1.Interactable = !isSpectator;
@@ -336,9 +336,9 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
 
         StockView.SetupStock(cards, this);
 
-        foreach (var aCardId in playersCards)
+        foreach (var playerCard in playersCards)
         {
-            if(!handViews[aCardId.Key].sudahDibagikan) handViews[aCardId.Key].DrawCard(StockView.PopById(aCardId.Value.Id));
+            if(!handViews[playerCard.Key].sudahDibagikan) handViews[playerCard.Key].DrawCard(StockView.PopById(playerCard.Value.Id));
             yield return new WaitForSeconds(1);
         }
     }
@@ -460,7 +460,7 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
 
         Debug.Log(GetType().Name + " MeldExistingRun");
 
-        var runView = RunGroupView1.GetRunView(runId).GetCards();
+        var runCards = RunGroupView1.GetRunView(runId).GetCards();
 
         var selectedCardIds = PlayerHandView.GetSelectedCards().Select(c => c.Id).ToList();
         if (selectedCardIds != null)
@@ -476,7 +476,7 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
         // Nothing is sent unless the pile is selected.
         if (!PileView.Selected) return;
 
-        var runView = RunGroupView1.GetRunView(runId).GetCards();
+        var runCards = RunGroupView1.GetRunView(runId).GetCards();
 
         var selectedCardIds = PlayerHandView.GetSelectedCards().Select(c => c.Id).ToList();
         if (selectedCardIds != null)
@@ -759,7 +759,7 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
             }
         }
 
-        if (playerId == the_playerId)
+        if (playerId == firstSeatPlayerId)
         {
             audioEffects.Play();
         }
@@ -869,12 +869,12 @@ public class GameClient : MonoBehaviour, IGameClient, IPlayerController
     /// </summary>
     public void ShowMakeGift(GameMakeGiftModel giftModel)
     {
-        StringBuilder players = new StringBuilder();
+        StringBuilder seatedIds = new StringBuilder();
         
         foreach (var aItem in playerViews)
-            players.Append("Id: " + aItem.Key + "; ");
+            seatedIds.Append("Id: " + aItem.Key + "; ");
 
-        Debug.Log("GameClient.ShowMakeGift. " + JsonWrapper.SerializeObject(giftModel) + " | " + players.ToString());
+        Debug.Log("GameClient.ShowMakeGift. " + JsonWrapper.SerializeObject(giftModel) + " | " + seatedIds.ToString());
 
 
         int from = -1;

@@ -25,7 +25,7 @@ public class JFastLoader : MonoBehaviour
             {
                 m_sprToLoadImg.sprite = m_sprToLoad.sprite;
                 m_sprToLoadImg.type = m_sprToLoad.imageType;
-                ((Behaviour)m_sprToLoadImg).enabled = true;
+                m_sprToLoadImg.enabled = true;
                 // Waiting a frame after each image spreads the work, so a group of N images takes
                 // at least N frames.
                 yield return new WaitForEndOfFrame();

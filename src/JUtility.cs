@@ -30,8 +30,7 @@ public class JUtility : MonoBehaviour {
 
 			// check from 1280
 			bool isTryingTo1280 = tempSize.x == 1280 ;
-			int num = rt.Length ;
-			for (int i=0 ; i < num ; ++i) {
+			for (int i=0 ; i < rt.Length ; ++i) {
 
 				// At exactly 1280 wide, entries with isMoreThan false skip the size check and
 				// always scale. Entries with isMoreThan true still need at least 1440x720.

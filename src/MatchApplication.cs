@@ -102,8 +102,8 @@ public class MatchApplication : MonoBehaviour, IGameApplication
 	public void CancelRuns_Dispatch(int p, List<int> runs) => Send(c => c.CancelRuns(p, runs));
 	public void CreateRun_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRun(p, run.Id, ids)); }
 	public void CreateRunFromPile_Dispatch(int p, Run run) { var ids = Ids(run); Send(c => c.CreateRunFromPile(p, run.Id, ids)); }
-	public void UpdateRun_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRun(p, run, cards, sorted, clean));
-	public void UpdateRunFromPile_Dispatch(int p, int run, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRunFromPile(p, run, cards, sorted, clean));
+	public void UpdateRun_Dispatch(int p, int runId, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRun(p, runId, cards, sorted, clean));
+	public void UpdateRunFromPile_Dispatch(int p, int runId, List<int> cards, List<int> sorted, bool clean) => Send(c => c.UpdateRunFromPile(p, runId, cards, sorted, clean));
 	public void DiscardCard_Dispatch(int p, int id) => Send(c => c.DiscardCard(p, id));
 	public void GameFullInfo_Dispatch(GameFullInfo info) => gameClient.SetupFromGameFullInfo(info);
 

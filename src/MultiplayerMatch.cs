@@ -112,7 +112,7 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
         {
             // The sender is the one Photon names, not one the request could claim.
             var call = typeof(IGame).GetMethod(e.Code.ToString());
-            call.Invoke(game, call.GetParameters().Select((p, i) => i == 0 ? (object)senderId : e.Arg(p.ParameterType, i - 1)).ToArray());
+            call.Invoke(game, call.GetParameters().Select((p, i) => i == 0 ? senderId : e.Arg(p.ParameterType, i - 1)).ToArray());
         }
     }
 
@@ -120,8 +120,8 @@ public class MultiplayerMatch : Photon.PunBehaviour, IGameApplication, IGame
     {
         var matchPlayers = seated.Select((id, i) =>
         {
-            var p = PhotonNetwork.playerList.First(a => a.ID == id);
-            return new MatchPlayer { Id = id, UserId = p.UserId, NickName = p.NickName, TeamId = i % 2 };
+            var player = PhotonNetwork.playerList.First(p => p.ID == id);
+            return new MatchPlayer { Id = id, UserId = player.UserId, NickName = player.NickName, TeamId = i % 2 };
         }).ToList();
         Debug.Log("MultiplayerMatch: the game starts for " + string.Join(", ", matchPlayers.Select(p => p.NickName)));
         game = new Game(this, gameTypeModel, options, matchPlayers);
