@@ -22,8 +22,7 @@ namespace BelveTo.UI
 					toggles = gameObject.GetComponentsInChildren<Toggle>(true);
 					foreach (var toggle in toggles)
 					{
-						var t = toggle;
-						t.onValueChanged.AddListener(on => { if (on) Select(t); });
+						toggle.onValueChanged.AddListener(on => { if (on) Select(toggle); });
 					}
 				}
 				return toggles;

@@ -33,12 +33,12 @@ namespace Syvania.GameRules
 			var wild = cards.Where(IsWild).ToList();
 			var nat = cards.Except(wild).ToList();
 			List<Card> sorted = null;
-			Card w = null;
+			Card wildcard = null;
 			if (cards.Count >= 3 && nat.Count > 0)
 			{
 				if (type.ThreeOfAKindAllowed && nat.All(c => c.Rank == nat[0].Rank) && wild.Count <= 1)
 				{
-					w = wild.FirstOrDefault();
+					wildcard = wild.FirstOrDefault();
 					sorted = nat.Concat(wild).ToList();
 				}
 				else if (nat.All(c => c.Suit == nat[0].Suit))
@@ -47,17 +47,17 @@ namespace Syvania.GameRules
 					var two = wild.FirstOrDefault(c => c.Suit == nat[0].Suit);
 					if (two != null && wild.Count <= 2)
 					{
-						w = wild.FirstOrDefault(c => c != two);
-						sorted = Fit(nat.Concat(new[] { two }).ToList(), w);
+						wildcard = wild.FirstOrDefault(c => c != two);
+						sorted = Fit(nat.Concat(new[] { two }).ToList(), wildcard);
 					}
 					if (sorted == null && wild.Count <= 1)
 					{
-						w = wild.FirstOrDefault();
-						sorted = Fit(nat, w);
+						wildcard = wild.FirstOrDefault();
+						sorted = Fit(nat, wildcard);
 					}
 				}
 			}
-			clean = w == null;
+			clean = wildcard == null;
 			if (sorted == null)
 			{
 				if (cards.Count(c => c.Rank == CardRank.Two) > 1)

@@ -1,7 +1,3 @@
-using VelviRix.Client;
-
-using DebugLevel = VelviRix.Client.DebugLevel;
-
 namespace VelviRix.Client
 {
     /// <summary>

@@ -113,25 +113,25 @@ namespace Syvania.GameRules.GameRules
 		}
 
 		// The other events need no answer.
-		public void Take0FromStock(int a, int b) { }
-		public void Decision0Response(int a, int b, bool c) { }
-		public void TakeFromStock(int a, int b) { }
-		public void TakeFromPile(int a, List<Card> b) { }
-		public void CancelRuns(int a, List<int> b) { }
-		public void CreateRun(int a, int b, List<int> c) { }
-		public void UpdateRun(int a, int b, List<int> c, List<int> d, bool e) { }
-		public void CreateRunFromPile(int a, int b, List<int> c) { }
-		public void UpdateRunFromPile(int a, int b, List<int> c, List<int> d, bool e) { }
-		public void DiscardCard(int a, int b) { }
-		public void TakeMessage(string a) { }
-		public void SetupMatch(MatchStartInfo a) { }
-		public void SetupRound(RoundStartInfo a) { }
-		public void UpdateTick(float a) { }
-		public void TakePot(int a, int b) { }
-		public void RoundResults(RoundResultModel a) { }
-		public void MovePotToStock(int a) { }
-		public void UpdateScore(TableResult a) { }
-		public void MatchEnd(MatchResultModel a) { }
-		public void DrawDealer(List<Card> a, Dictionary<int, Card> b) { }
+		public void Take0FromStock(int playerId, int id) { }
+		public void Decision0Response(int playerId, int id, bool throwCard) { }
+		public void TakeFromStock(int playerId, int cardId) { }
+		public void TakeFromPile(int playerId, List<Card> list) { }
+		public void CancelRuns(int playerId, List<int> runs) { }
+		public void CreateRun(int playerId, int runId, List<int> sortedCardIds) { }
+		public void UpdateRun(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCardIds, bool isClean) { }
+		public void CreateRunFromPile(int playerId, int id, List<int> list) { }
+		public void UpdateRunFromPile(int playerId, int runId, List<int> selectedCardIds, List<int> sortedCards, bool isClean) { }
+		public void DiscardCard(int playerId, int cardId) { }
+		public void TakeMessage(string message) { }
+		public void SetupMatch(MatchStartInfo msInfo) { }
+		public void SetupRound(RoundStartInfo roundStartInfo) { }
+		public void UpdateTick(float deltaTime) { }
+		public void TakePot(int playerId, int potId) { }
+		public void RoundResults(RoundResultModel roundResultModel) { }
+		public void MovePotToStock(int potId) { }
+		public void UpdateScore(TableResult currentResult) { }
+		public void MatchEnd(MatchResultModel matchResultModel) { }
+		public void DrawDealer(List<Card> cards, Dictionary<int, Card> playersCards) { }
 	}
 }

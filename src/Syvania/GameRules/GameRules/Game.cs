@@ -29,7 +29,7 @@ namespace Syvania.GameRules.GameRules
 		private Card firstCard;
 		private int justTaken = -1;
 		private int dealer;
-		private int runIds;
+		private int nextRunId;
 
 		public RingList Players { get; } = new RingList();
 		public Dictionary<int, Hand> Hands { get; } = new Dictionary<int, Hand>();
@@ -98,7 +98,7 @@ namespace Syvania.GameRules.GameRules
 				order.ForEach(id => Hands[id].Cards.Add(Pop()));
 			pots.Clear();
 			for (var potId = 0; potId < 2; ++potId)
-				pots[potId] = Enumerable.Range(0, 11).Select(i => Pop()).ToList();
+				pots[potId] = Enumerable.Range(0, CardsNumber).Select(i => Pop()).ToList();
 			DiscardPile = new DiscardPile();
 			if (!type.EmptyPileAtTheBeginning)
 				DiscardPile.Cards.Add(Pop());
@@ -261,7 +261,7 @@ namespace Syvania.GameRules.GameRules
 			var isNew = run == null;
 			if (isNew)
 			{
-				run = new Run { Id = runIds++ };
+				run = new Run { Id = nextRunId++ };
 				RunGroups[team.Id].Runs.Add(run);
 			}
 			run.Cards = sorted;
@@ -374,7 +374,7 @@ namespace Syvania.GameRules.GameRules
 		private TeamRoundResult Result(Team team, bool closed)
 		{
 			var runs = RunGroups[team.Id].Runs;
-			var r = new TeamRoundResult
+			var result = new TeamRoundResult
 			{
 				TeamId = team.Id,
 				RunPoints = runs.SelectMany(x => x.Cards).Sum(Rules.Points),
@@ -383,9 +383,9 @@ namespace Syvania.GameRules.GameRules
 				PotPoints = team.PotTaken ? 0 : -100,
 				HandPoints = -team.PlayerIds.SelectMany(id => Hands[id].Cards).Sum(Rules.Points)
 			};
-			r.RoundPoints = r.RunPoints + r.BuracoPoints + r.ClosingPoints + r.PotPoints + r.HandPoints;
-			r.TotalPoints = team.Points += r.RoundPoints;
-			return r;
+			result.RoundPoints = result.RunPoints + result.BuracoPoints + result.ClosingPoints + result.PotPoints + result.HandPoints;
+			result.TotalPoints = team.Points += result.RoundPoints;
+			return result;
 		}
 
 		public void ExitRequest()

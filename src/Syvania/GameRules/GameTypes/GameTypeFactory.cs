@@ -21,16 +21,16 @@ namespace Syvania.GameRules.GameTypes
 		{
 			if (id < 0 || id >= table.Length)
 				return null;
-			var f = table[id];
+			var flags = table[id];
 			return new GameTypeModel
 			{
 				Name = ((GameTypeCode)id).ToString(),
-				DiscardPileClosed = f[0] == '1',
-				Buraco1000Allowed = f[1] == '1',
-				NeedCleanBuracoToEndGame = f[2] == '1',
-				ThreeOfAKindAllowed = f[3] == '1',
-				JokersInTheDeck = f[4] == '1',
-				EmptyPileAtTheBeginning = f[5] == '1'
+				DiscardPileClosed = flags[0] == '1',
+				Buraco1000Allowed = flags[1] == '1',
+				NeedCleanBuracoToEndGame = flags[2] == '1',
+				ThreeOfAKindAllowed = flags[3] == '1',
+				JokersInTheDeck = flags[4] == '1',
+				EmptyPileAtTheBeginning = flags[5] == '1'
 			};
 		}
 	}
