@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using Syvania.Common;
 using BelveTo.UI;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using PlayFab.Json;
 
 /// <summary>
@@ -81,10 +82,10 @@ public class PlayAgainstComputerWindow : WindowBase
 		switch (obj.name)
 		{
 			case "EasyToggle":
-				difficulty = 0;
+				difficulty = (int)DifficultyCode.Easy;
 				break;
 			case "NormalToggle":
-				difficulty = 1;
+				difficulty = (int)DifficultyCode.Normal;
 				break;
 			// An unknown name is logged and the previous difficulty is kept.
 			default:
@@ -146,7 +147,7 @@ public class PlayAgainstComputerWindow : WindowBase
 			Difficulty = (byte) difficulty,
 			NumberOfPlayers = (byte) numberOfPlayers,
 			PointsToWin = pointsToWin,
-			GameType = 0
+			GameType = (byte)GameTypeCode.Italian
 		};
 
 		var matchOptionsJson = JsonWrapper.SerializeObject(matchOptions);

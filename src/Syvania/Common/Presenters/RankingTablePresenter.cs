@@ -79,7 +79,7 @@ namespace Syvania.Common.Presenters {
 			// each profile.
 			var leadersRequestTop10 = new GetLeaderboardRequest
 			{
-				MaxResultsCount = 10,
+				MaxResultsCount = this.limit,
 				StartPosition = 0,
 				StatisticName = this.statisticName,
 				ProfileConstraints = new PlayerProfileViewConstraints

@@ -1,6 +1,7 @@
 using BelveTo.UI;
 using Syvania.Common.Network;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using UnityEngine;
 using UnityEngine.UI;
 using Utils;
@@ -126,9 +127,9 @@ namespace Syvania.Common.UI
             // shown here that clears the matchmaking flag.
             this.MenuManager.ShowMessageBox(Localization.Translate(L10nKeys.matchmaking), MessageWindowButtons.Cancel, this.OnMatchmakeMessagebox);
 
-            // Game type is always 5 in this window. The player count is cast to byte; 2 and 4 both
+            // Game type is always Syvania in this window. The player count is cast to byte; 2 and 4 both
             // fit.
-            var match = new MatchOptions { GameType = 5, NumberOfPlayers = (byte)this.numberOfPlayers, PointsToWin = this.pointsToWin };
+            var match = new MatchOptions { GameType = (byte)GameTypeCode.Syvania, NumberOfPlayers = (byte)this.numberOfPlayers, PointsToWin = this.pointsToWin };
 
             this.matchmacker.FindMatch(match);
 
