@@ -35,8 +35,7 @@ namespace Syvania.Common.Presenters
 			// show it live.
 			if (SceneManager.GetActiveScene().name == "MultiplayerMatch")
 			{
-				MakeGiftResult giftResult = result as MakeGiftResult;
-				ShowGiftInGame(giftResult);
+				ShowGiftInGame(result as MakeGiftResult);
 			}
 			// The window closes after every successful gift, whether or not a match is running.
 			view.Close();
@@ -56,8 +55,7 @@ namespace Syvania.Common.Presenters
 			// SenderId is the signed-in backend user; ReceiverId is the one given to the
 			// constructor.
 			GameMakeGiftModel gameGift = new GameMakeGiftModel() { GiftId = result.GiftId, ReceiverId = receiverId, SenderId = BackendAPI.UserId };
-			MakeGiftEvent newEvent = new MakeGiftEvent(gameGift);
-			Scripts.Network.PhotonNet.Instance.RaiseCustomEvent(newEvent);
+			Scripts.Network.PhotonNet.Instance.RaiseCustomEvent(new MakeGiftEvent(gameGift));
 		}
 
 	}

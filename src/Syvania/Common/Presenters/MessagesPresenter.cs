@@ -44,7 +44,6 @@ namespace Syvania.Common.Presenters
 		{
 			currentConversationItemId = data.Id;
 			selectedConversation = data.Conversation;
-			List<UserMessage> messages = GetMessagesOfConversation();
 			view.MenuManager.ShowMessageBox(Utils.Localization.Translate(L10nKeys.delete_conversation_confirm), MessageWindowButtons.OkCancel, AskDeleteConversationResult);
 		}
 

@@ -43,9 +43,8 @@ namespace Syvania.Common.UI
 		public void SetConversations(List<ConversationListItemData> items)
 		{
 			FriendsListWindow.ClearRows(ConversationList);
-			foreach (var item in items)
+			foreach (var data in items)
 			{
-				var data = item;
 				var row = FriendsListWindow.AddRow(ConversationList, ConversationTemplate, "Conversation" + data.Id, data.Conversation.OtherName);
 				row.onClick.AddListener(() => ConversationItemSelected?.Invoke(data));
 				var delete = row.transform.Find("Delete");

@@ -63,9 +63,7 @@ namespace Syvania.Common.UI
         {
             // The group index is cast to the enum. Any other value leaves the previous player
             // count in place.
-            var noCode = (NumberOfPlayersCode)obj;
-
-            switch (noCode)
+            switch ((NumberOfPlayersCode)obj)
             {
                 case NumberOfPlayersCode.Two:
                     this.numberOfPlayers = 2;
@@ -91,9 +89,7 @@ namespace Syvania.Common.UI
 
         private void PointsToWinGroup_OnChanged(int obj)
         {
-            var poCode = (PointsToWinCode)obj;
-
-            switch (poCode)
+            switch ((PointsToWinCode)obj)
             {
                 // The hand option is sent as PointsToWin = 0.
                 case PointsToWinCode.hand:

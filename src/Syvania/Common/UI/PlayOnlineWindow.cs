@@ -132,8 +132,7 @@ namespace Syvania.Common.UI
             VelviRix.GreenClient.Instance.ConnectedToGreen += this.Instance_ConnectedToGreen;
             VelviRix.GreenClient.Instance.DisconnectedFromGreen += this.Instance_DisconnectedFromGreen;
 
-            var name = PhotonNetwork.player.NickName;
-            VelviRix.GreenClient.Instance.Connect(this._playFabPlayerIdCache, name);
+            VelviRix.GreenClient.Instance.Connect(this._playFabPlayerIdCache, PhotonNetwork.player.NickName);
         }
 
         /// <summary>
@@ -267,7 +266,7 @@ namespace Syvania.Common.UI
             IFacebookService fbService = ServiceController.Instance.GetFacebookService();
             // The token request waits for GetMyName to call back. playerId is passed on as the
             // PlayFab id.
-            fbService.GetMyName(FBResult =>
+            fbService.GetMyName(result =>
             {
                 this.RequestPhotonToken(playerId);
             });
