@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using Syvania.GameRules.GameRules;
 using Syvania.GameRules.GameTypes;
 using Syvania.GameRules.Models;
@@ -22,7 +23,7 @@ public class GameRulesTests
 		: new Card { Id = next++, Rank = (CardRank)("A23456789TJQK".IndexOf(s[0]) + 1), Suit = (CardSuit)("HDCS".IndexOf(s[1]) + 1) };
 	static List<Card> L(string s) => s.Split(' ').Select(C).ToList();
 	static List<int> Ids(List<Card> c) => c.Select(x => x.Id).ToList();
-	static GameTypeModel T(int id) => new GameTypeFactory().GetGameTypeModel(id);
+	static GameTypeModel T(GameTypeCode type) => new GameTypeFactory().GetGameTypeModel((int)type);
 
 	static RunType Kind(Rules r, string cards, bool clean = true)
 	{
@@ -32,13 +33,13 @@ public class GameRulesTests
 		return s == null ? RunType.None : t;
 	}
 
-	static (Game, Rec) New(int type, int points = 0)
+	static (Game, Rec) New(GameTypeCode type, int points = 0)
 	{
 		var app = DispatchProxy.Create<IGameApplication, Rec>();
 		var ps = Enumerable.Range(0, 2).Select(i => new MatchPlayer { Id = i, TeamId = i }).ToList();
 		var g = new Game(app, T(type), new MatchOptions { NumberOfPlayers = 2, PointsToWin = points }, ps, 7);
 		g.StartMatch();
-		return (g, (Rec)(object)app);
+		return (g, (Rec)app);
 	}
 
 	static int Draw(Game g)
@@ -54,22 +55,22 @@ public class GameRulesTests
 	[Fact]
 	public void RunKindsAndWildcards()
 	{
-		var it = new Rules(T(0));
-		Assert.Equal(RunType.Plain, Kind(it, "3H 5H 4H"));
-		Assert.Equal(RunType.Plain, Kind(it, "QS KS AS"));
-		Assert.Equal(RunType.Plain, Kind(it, "AS 2S 3S"));
-		Assert.Equal(RunType.Plain, Kind(it, "KS AS 2S", false));
-		Assert.Equal(RunType.Plain, Kind(it, "3H J* 5H", false));
-		Assert.Equal(RunType.None, Kind(it, "5H 5S 5D"));
-		Assert.Equal(RunType.Plain, Kind(new Rules(T(4)), "5H 5S J*", false));
-		Assert.Equal(RunType.None, Kind(it, "3H J* J* 6H"));
+		var italian = new Rules(T(GameTypeCode.Italian));
+		Assert.Equal(RunType.Plain, Kind(italian, "3H 5H 4H"));
+		Assert.Equal(RunType.Plain, Kind(italian, "QS KS AS"));
+		Assert.Equal(RunType.Plain, Kind(italian, "AS 2S 3S"));
+		Assert.Equal(RunType.Plain, Kind(italian, "KS AS 2S", false));
+		Assert.Equal(RunType.Plain, Kind(italian, "3H J* 5H", false));
+		Assert.Equal(RunType.None, Kind(italian, "5H 5S 5D"));
+		Assert.Equal(RunType.Plain, Kind(new Rules(T(GameTypeCode.Open)), "5H 5S J*", false));
+		Assert.Equal(RunType.None, Kind(italian, "3H J* J* 6H"));
 		RunType t; bool c; L10nKeys? e;
-		Assert.Null(it.Check(L("3H 2S 2C 6H"), out t, out c, out e));
+		Assert.Null(italian.Check(L("3H 2S 2C 6H"), out t, out c, out e));
 		Assert.Equal(L10nKeys.two_deuces_are_not_allowed, e);
-		Assert.Equal(RunType.Clean, Kind(it, "3H 4H 5H 6H 7H 8H 9H"));
-		Assert.Equal(RunType.Dirty, Kind(it, "3H 4H 5H 2C 7H 8H 9H", false));
-		var royal = new Rules(T(1));
-		Assert.Equal(RunType.Clean, Kind(it, "AH 2H 3H 4H 5H 6H 7H 8H 9H TH JH QH KH"));
+		Assert.Equal(RunType.Clean, Kind(italian, "3H 4H 5H 6H 7H 8H 9H"));
+		Assert.Equal(RunType.Dirty, Kind(italian, "3H 4H 5H 2C 7H 8H 9H", false));
+		var royal = new Rules(T(GameTypeCode.Royal));
+		Assert.Equal(RunType.Clean, Kind(italian, "AH 2H 3H 4H 5H 6H 7H 8H 9H TH JH QH KH"));
 		Assert.Equal(RunType.Run500, Kind(royal, "AH 2H 3H 4H 5H 6H 7H 8H 9H TH JH QH KH"));
 		Assert.Equal(RunType.Run1000, Kind(royal, "AH 2H 3H 4H 5H 6H 7H 8H 9H TH JH QH KH AH"));
 	}
@@ -85,7 +86,7 @@ public class GameRulesTests
 	[Fact]
 	public void ClosingConditions()
 	{
-		var (g, rec) = New(1);
+		var (g, rec) = New(GameTypeCode.Royal);
 		var p = Draw(g);
 		var team = g.Teams.First(t => t.PlayerIds.Contains(p));
 		team.PotTaken = true;
@@ -110,7 +111,7 @@ public class GameRulesTests
 		Assert.Equal(MatchResultCode.Win, end.PlayerMatchResults.First(r => r.PlayerId == p).Result);
 
 		// Italian closes with a dirty buraco too.
-		(g, rec) = New(0);
+		(g, rec) = New(GameTypeCode.Italian);
 		p = Draw(g);
 		team = g.Teams.First(t => t.PlayerIds.Contains(p));
 		team.PotTaken = true;
@@ -123,7 +124,7 @@ public class GameRulesTests
 	[Fact]
 	public void MeldThatMakesTheFirstBuracoIsTakenAndTheLastCardCloses()
 	{
-		var (g, rec) = New(1);
+		var (g, rec) = New(GameTypeCode.Royal);
 		var p = Draw(g);
 		var team = g.Teams.First(t => t.PlayerIds.Contains(p));
 		team.PotTaken = true;
@@ -137,7 +138,7 @@ public class GameRulesTests
 	[Fact]
 	public void Pots()
 	{
-		var (g, rec) = New(0);
+		var (g, rec) = New(GameTypeCode.Italian);
 		var p = Draw(g);
 		g.Hands[p].Cards = L("3H 4H 5H");
 		g.MeldNewRequest(p, Ids(g.Hands[p].Cards));
@@ -160,7 +161,7 @@ public class GameRulesTests
 	[Fact]
 	public void FirstCardDecision()
 	{
-		var (g, rec) = New(0);
+		var (g, rec) = New(GameTypeCode.Italian);
 		var info = (RoundStartInfo)rec.Last("SetupRound_Dispatch")[0];
 		var p = g.Players.Current;
 		Assert.Equal(p, info.DistributionOrder[0]);
@@ -182,7 +183,7 @@ public class GameRulesTests
 	[Fact]
 	public void ClosedPile()
 	{
-		var (g, rec) = New(2);
+		var (g, rec) = New(GameTypeCode.Closed);
 		Assert.Empty(g.DiscardPile.Cards);
 		var p = Draw(g);
 		g.DiscardRequest(p, g.Hands[p].Cards[0].Id);
@@ -196,7 +197,7 @@ public class GameRulesTests
 		Assert.Equal("King of Spades,9 of Diamonds", string.Join(",", g.Hands[q].Cards));
 		Assert.Empty(g.DiscardPile.Cards);
 
-		(g, rec) = New(0);
+		(g, rec) = New(GameTypeCode.Italian);
 		p = Draw(g);
 		g.DiscardRequest(p, g.Hands[p].Cards[0].Id);
 		q = g.Players.Current;

@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using Syvania.GameRules.GameTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -70,7 +71,7 @@ public class MenuTests
 		var options = JsonConvert.DeserializeObject<MatchOptions>(PlayerPrefs.GetString("matchOptions"));
 		Assert.Equal(4, options.NumberOfPlayers);
 		Assert.Equal(2500, options.PointsToWin);
-		Assert.Equal(1, options.Difficulty);
+		Assert.Equal((byte)DifficultyCode.Normal, options.Difficulty);
 		Assert.Equal(vipCheat, options.RuleSuper);
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 	}

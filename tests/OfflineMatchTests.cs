@@ -1,5 +1,6 @@
 using PlayFab.Json;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,7 +15,7 @@ public class OfflineMatchTests
 		Scenes.RegisterAll();
 		MatchApplication.Seed = 3;
 		// As PlayAgainstComputerWindow stores them.
-		PlayerPrefs.SetString("matchOptions", JsonWrapper.SerializeObject(new MatchOptions { Difficulty = 1, NumberOfPlayers = (byte)players, PointsToWin = 0 }));
+		PlayerPrefs.SetString("matchOptions", JsonWrapper.SerializeObject(new MatchOptions { Difficulty = (byte)DifficultyCode.Normal, NumberOfPlayers = (byte)players, PointsToWin = 0 }));
 		SceneManager.LoadScene("Match");
 		Engine.Frame();
 	}

@@ -13,6 +13,7 @@ using StandIn;
 using Syvania.Common.Models;
 using Syvania.Common.Network;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using Syvania.GameRules.Models;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,7 +46,7 @@ public class OnlineMatchTests
 
 		public void Send(object m) => writer.WriteLine(JsonConvert.SerializeObject(m));
 
-		public void Raise(NetEventCode code, int to, params object[] args) =>
+		public void Raise(NetEventCode code, ReceiverGroup to, params object[] args) =>
 			Send(new { op = "ev", code, data = JsonConvert.SerializeObject(new NetEvent(code, args).Content), to });
 
 		public JObject Last(string op, NetEventCode? code = null)
@@ -62,7 +63,7 @@ public class OnlineMatchTests
 		return done();
 	}
 
-	static object Props(byte type) => new { m = new object[] { TypeCode.String, JsonConvert.SerializeObject(new MatchOptions { GameType = type, NumberOfPlayers = 2 }) } };
+	static object Props(GameTypeCode type) => new { m = new object[] { TypeCode.String, JsonConvert.SerializeObject(new MatchOptions { GameType = (byte)type, NumberOfPlayers = 2 }) } };
 
 	static void Connect(string user)
 	{
@@ -97,9 +98,9 @@ public class OnlineMatchTests
 		Click("PlayNowPlayButton");
 		Assert.True(Until(() => PhotonNetwork.inRoom));
 		var bob = new Raw("bob");
-		bob.Send(new { op = "random", props = Props(1), max = 2 });
+		bob.Send(new { op = "random", props = Props(GameTypeCode.Royal), max = 2 });
 		Assert.True(Until(() => PhotonNetwork.OnEventCall != null));
-		bob.Raise(NetEventCode.MatchInitRequest, 2);
+		bob.Raise(NetEventCode.MatchInitRequest, ReceiverGroup.MasterClient);
 		var table = UnityEngine.Object.FindObjectOfType<GameClient>();
 		Assert.True(Until(() => bob.Event(NetEventCode.ActivateFirstEvent) != null && Cards(table, PhotonNetwork.player.ID) == 11));
 		return (bob, table);
@@ -121,7 +122,7 @@ public class OnlineMatchTests
 			match.DiscardRequest(ann, bob.Event(NetEventCode.Take0FromStockEvent).Arg<int>(1));
 			Assert.True(Until(() => bob.Event(NetEventCode.ActivateEvent) != null));
 		}
-		bob.Raise(NetEventCode.TakeStockRequest, 2);
+		bob.Raise(NetEventCode.TakeStockRequest, ReceiverGroup.MasterClient);
 		Assert.True(Until(() => Cards(table, bob.Id) == 12));
 
 		// Bob leaves: the match ends at ann's table.
@@ -151,12 +152,12 @@ public class OnlineMatchTests
 		Connect("cy");
 		var bob = new Raw("bob");
 		var dan = new Raw("dan");
-		bob.Send(new { op = "create", max = 3, props = Props(2) });
-		dan.Send(new { op = "random", props = Props(2), max = 3 });
+		bob.Send(new { op = "create", max = 3, props = Props(GameTypeCode.Closed) });
+		dan.Send(new { op = "random", props = Props(GameTypeCode.Closed), max = 3 });
 		Assert.True(Until(() => dan.Last("joined") != null));
 		bob.Send(new { op = "level", name = "MultiplayerMatch" });
 		PhotonNetwork.automaticallySyncScene = true;
-		PhotonNetwork.JoinRandomRoom(new ExitGames.Client.Photon.Hashtable { { Matchmacker.OptionsKey, JsonConvert.SerializeObject(new MatchOptions { GameType = 2, NumberOfPlayers = 2 }) } }, 3);
+		PhotonNetwork.JoinRandomRoom(new ExitGames.Client.Photon.Hashtable { { Matchmacker.OptionsKey, JsonConvert.SerializeObject(new MatchOptions { GameType = (byte)GameTypeCode.Closed, NumberOfPlayers = 2 }) } }, 3);
 		Assert.True(Until(() => bob.Event(NetEventCode.MatchInitRequest) != null));
 
 		var deck = Enumerable.Range(1, 40).Select(i => new Card { Id = i, Suit = CardSuit.Hearts, Rank = (CardRank)(i % 13 + 1) }).ToList();
@@ -164,7 +165,7 @@ public class OnlineMatchTests
 		info.matchStartInfo = new MatchStartInfo { Players = { new MatchPlayer { Id = bob.Id, NickName = "bob" }, new MatchPlayer { Id = dan.Id, NickName = "dan", TeamId = 1 } } };
 		info.hands[bob.Id] = Enumerable.Range(1, 11).ToList();
 		info.hands[dan.Id] = Enumerable.Range(12, 11).ToList();
-		bob.Raise(NetEventCode.GameFullInfoEvent, 1, info);
+		bob.Raise(NetEventCode.GameFullInfoEvent, ReceiverGroup.All, info);
 
 		var table = UnityEngine.Object.FindObjectOfType<GameClient>();
 		Assert.True(Until(() => table.handViews.Count == 2));

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Facebook.Unity;
 using StandIn;
+using Syvania.Common;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -63,7 +64,7 @@ public class SignInTests : IDisposable
 		Start();
 		Engine.Click("GuestButton");
 		Assert.True(Until(InLobby));
-		Assert.Equal(PlayerPrefs.GetString("GuestId").Replace("-", "").Substring(0, 16).ToUpper(), PhotonNetwork.player.NickName);
+		Assert.Equal(PlayerPrefs.GetString(PlayerPrefsKeys.GuestId).Replace("-", "").Substring(0, 16).ToUpper(), PhotonNetwork.player.NickName);
 	}
 
 	[Fact]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Scripts.UI;
 using Syvania.GameRules;
+using Syvania.GameRules.Codes;
 using Syvania.GameRules.GameTypes;
 using Syvania.GameRules.Models;
 using UnityEngine;
@@ -45,7 +46,7 @@ public class TableTests
         Engine.Reset();
         Scenes.RegisterAll();
         var client = Table.Build();
-        client.Setup(game, playerId, spectator, new GameTypeFactory().GetGameTypeModel(5), new MatchOptions());
+        client.Setup(game, playerId, spectator, new GameTypeFactory().GetGameTypeModel((int)GameTypeCode.Syvania), new MatchOptions());
         return client;
     }
 
