@@ -60,7 +60,7 @@ public static class LobbyScene
 			Menus.Plain(mm, name);
 		}
 		ProfileWindows.Add(mm);
-		OnlineWindows.Add(mm);
+		Matchmaking.Add(mm);
 		Menus.Opener(mm, "OptionsButton", "OptionsWindow");
 		Menus.Opener(mm, "PlayNowButton", "PlayNowWindow");
 		Menus.Opener(mm, "PlayNow2Button", "PlayNow2Window");

@@ -4,7 +4,7 @@ using Syvania.Common.UI;
 /// <summary>
 /// The lobby's Matchmacker, wired into the play-now windows as the scene file would.
 /// </summary>
-public static class OnlineWindows
+public static class Matchmaking
 {
 	public static void Add(MenuManager mm)
 	{
