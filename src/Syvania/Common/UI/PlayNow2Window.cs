@@ -127,8 +127,8 @@ namespace Syvania.Common.UI
             // shown here that clears the matchmaking flag.
             this.MenuManager.ShowMessageBox(Localization.Translate(L10nKeys.matchmaking), MessageWindowButtons.Cancel, this.OnMatchmakeMessagebox);
 
-            // Game type is always Syvania in this window. The player count is cast to byte; 2 and 4 both
-            // fit.
+            // Game type is always Syvania in this window. The player count is cast to byte; 2 and 4
+            // both fit.
             var match = new MatchOptions { GameType = (byte)GameTypeCode.Syvania, NumberOfPlayers = (byte)this.numberOfPlayers, PointsToWin = this.pointsToWin };
 
             this.matchmacker.FindMatch(match);
